@@ -1,0 +1,75 @@
+using UnityEngine;
+
+public class Flegmastula : MonoBehaviour
+{
+    public string ID_ForCreature;
+     bool Dead;
+    public ParticleSystem[] AllParticles;
+    public BoxCollider[] DamageZones;
+    public Animator[] TentaclesAnimator;
+    public Animator[] OrganicPipes; 
+    private void OnEnable()
+    {
+        if(PlayerPrefs.HasKey(ID_ForCreature))
+        {
+            // Deactivates itself when saved as dead; since this runs in OnEnable, reactivating it
+            // repeats the check.
+            gameObject.SetActive(PlayerPrefs.GetInt(ID_ForCreature)==0);
+        }
+        else
+        {
+            // Only subscribes when no key exists yet, so after the first save this instance no
+            // longer writes its state.
+            Data_PersistenceChecker.PrefsSaver += SavePrefs;
+        }
+    }
+    private void OnDisable()
+    {
+        Data_PersistenceChecker.PrefsSaver -= SavePrefs;
+    }
+    public void SavePrefs()
+    {
+        if(Dead)
+        {
+            PlayerPrefs.SetInt(ID_ForCreature, 1);
+        }
+        else
+        {
+            PlayerPrefs.SetInt(ID_ForCreature, 0);       
+        }
+    }
+    public  void DisableParticles()
+    {
+        for(int i=0; i<AllParticles.Length;i++)
+        {
+            // Stops emitting new particles; ones already alive finish their lifetime.
+            var emission = AllParticles[i].emission;
+            emission.enabled = false;
+        }
+    }
+    public void StopFlegmastula()
+    {
+        // Marks dead first so the next save stores 1, then switches off hazards and effects.
+        Dead = true;
+        for (int i = 0; i < DamageZones.Length; i++)
+        {
+            DamageZones[i].gameObject.SetActive(false);
+        }
+        for (int i = 0; i < TentaclesAnimator.Length; i++)
+        {
+            TentaclesAnimator[i].SetTrigger("Death");
+        }
+        for (int i = 0; i < OrganicPipes.Length; i++)
+        {
+            OrganicPipes[i].enabled=false;
+        }
+        DisableParticles();
+    }
+    private void OnTriggerEnter(Collider other)
+    {
+        if(other.CompareTag("AntiFlegma"))
+        {
+            StopFlegmastula();
+        }
+    }
+}

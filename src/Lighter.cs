@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// A carryable item relying entirely on CommonObject.
+/// </summary>
+public class Lighter : CommonObject
+{
+    void Start()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Main_Clock_Mechanism : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+}
