@@ -1,0 +1,7 @@
+public enum CREATURE_STATE
+{
+    Chase,
+    Patrol,
+    Idle,
+    Attack
+}

@@ -1,0 +1,59 @@
+// Stand-in for the LocalizationService asset and its MonoSingleton<T> base: the language is kept in
+// PlayerPrefs under "localization", and texts are read from the resource Localization/<language>,
+// one key=text line per entry.
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+public class MonoSingleton<T> : MonoBehaviour where T : MonoSingleton<T>
+{
+    static T instance;
+
+    public static T Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = FindObjectOfType<T>() ?? new GameObject(typeof(T).Name).AddComponent<T>();
+            }
+            return instance;
+        }
+    }
+}
+
+public sealed class LocalizationService : MonoSingleton<LocalizationService>
+{
+    /// <summary>The folder that holds the Localization resources; the host points it at the game's data.</summary>
+    internal static string ResourceRoot = "";
+    Dictionary<string, string> texts;
+    string textsLanguage;
+
+    public string Localization
+    {
+        get { return PlayerPrefs.GetString("localization", "English"); }
+        set { PlayerPrefs.SetString("localization", value); }
+    }
+
+    public string GetTextByKey(string key)
+    {
+        if (textsLanguage != Localization)
+        {
+            textsLanguage = Localization;
+            texts = new Dictionary<string, string>();
+            string path = Path.Combine(ResourceRoot, "Localization", textsLanguage + ".txt");
+            if (File.Exists(path))
+            {
+                foreach (string line in File.ReadAllLines(path))
+                {
+                    int split = line.IndexOf('=');
+                    if (split > 0)
+                    {
+                        texts[line.Substring(0, split)] = line.Substring(split + 1);
+                    }
+                }
+            }
+        }
+        return texts.TryGetValue(key, out string text) ? text : key;
+    }
+}
