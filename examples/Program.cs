@@ -40,6 +40,7 @@ public static class Program
         {
             Console.WriteLine("> click " + button + (host.Click(button) ? "" : " (not found)"));
             host.Run(1f);
+            Console.WriteLine("> scene " + SceneManager.GetActiveScene().name);
         }
         host.RunUntil(() => host.QuitRequested, seconds);
         host.Close();

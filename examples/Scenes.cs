@@ -1,20 +1,26 @@
 using System.Collections.Generic;
+using Cinemachine;
+using Cinemachine.PostFX;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.EventSystems;
+using UnityEngine.PostProcessing;
 using UnityEngine.UI;
+using UnityStandardAssets.Cameras;
 
 /// <summary>
 /// The build list and, for each scene, the objects it holds, built in code as the scene file would
-/// hold them, with the fields and button events a scene wires.
+/// hold them, with the fields and button events a scene wires. Art and sound are blank placeholders.
 /// </summary>
 public class Scenes
 {
-    public static readonly string[] BuildList = { "Main_Menu", "Intro", "InterloadingScene", "Labirinth", "Outro", "Himinn" };
-
     public GameObject SaverPrefab;
     public GameObject BasePrefab;
+    public GameObject SoundWavePrefab;
+    public GameObject DeathParticlePrefab;
     public AudioMixer Mixer = new AudioMixer();
+    public PostProcessingProfile CameraProfile = ScriptableObject.CreateInstance<PostProcessingProfile>();
+    public PostProcessingProfile[] WorldProfiles = { ScriptableObject.CreateInstance<PostProcessingProfile>(), ScriptableObject.CreateInstance<PostProcessingProfile>(), ScriptableObject.CreateInstance<PostProcessingProfile>() };
 
     public Scenes(Host host)
     {
@@ -29,13 +35,20 @@ public class Scenes
         BasePrefab.tag = "Objects_Base";
         BasePrefab.AddComponent<Objects_Database>();
 
+        SoundWavePrefab = host.Prefab("SoundWave");
+        SoundWavePrefab.tag = "SoundWave";
+        SoundWavePrefab.AddComponent<SphereCollider>().isTrigger = true;
+        SoundWavePrefab.AddComponent<SoundWave>();
+
+        DeathParticlePrefab = host.Prefab("Death Particle");
+
         host.SetScreen(new Resolution { width = 1920, height = 1080 }, new Resolution { width = 1280, height = 720 }, new Resolution { width = 1920, height = 1080 });
         host.AddScene("Main_Menu", MainMenu);
-        host.AddScene("Intro", Level);
+        host.AddScene("Intro", () => Level("Himinn"));
         host.AddScene("InterloadingScene", () => Make("InterLoader").AddComponent<InterLoader>());
-        host.AddScene("Labirinth", Level);
-        host.AddScene("Outro", Level);
-        host.AddScene("Himinn", Level);
+        host.AddScene("Labirinth", () => Level("FromLab"));
+        host.AddScene("Outro", () => Make("Outro").AddComponent<LoadMainMenuAfterOutro>());
+        host.AddScene("Himinn", () => Level("Intro"));
     }
 
     public static Progress NewProgress()
@@ -66,25 +79,45 @@ public class Scenes
         return go;
     }
 
+    static T Make<T>(string name, Transform parent) where T : Component
+    {
+        return Make(name, parent).AddComponent<T>();
+    }
+
     static Button MakeButton(string name, Transform parent, UnityEngine.Events.UnityAction onClick)
     {
-        Button button = Make(name, parent).AddComponent<Button>();
+        Button button = Make<Button>(name, parent);
         button.onClick.AddListener(onClick);
         return button;
     }
 
     static Slider MakeSlider(string name, Transform parent, float min, float max)
     {
-        Slider slider = Make(name, parent).AddComponent<Slider>();
+        Slider slider = Make<Slider>(name, parent);
         slider.minValue = min;
         slider.maxValue = max;
         return slider;
     }
 
+    static CanvasGroup MakeGroup(string name, Transform parent, float alpha = 1f)
+    {
+        CanvasGroup group = Make<CanvasGroup>(name, parent);
+        group.alpha = alpha;
+        return group;
+    }
+
+    static AudioFX Sound()
+    {
+        AudioFX fx = ScriptableObject.CreateInstance<AudioFX>();
+        fx.Audio_clip = new[] { new AudioClip() };
+        fx.Volume = 1f;
+        return fx;
+    }
+
     /// <summary>The checker that spawns the progress holder and the object base when they are missing.</summary>
     void Persistence()
     {
-        Data_PersistenceChecker checker = Make("Data_PersistenceChecker").AddComponent<Data_PersistenceChecker>();
+        Data_PersistenceChecker checker = Make<Data_PersistenceChecker>("Data_PersistenceChecker", null);
         checker.DataSaverObj = SaverPrefab;
         checker.ObjDatabase = BasePrefab;
     }
@@ -95,17 +128,17 @@ public class Scenes
     {
         Object.Instantiate(BasePrefab);
         Persistence();
-        Make("Achievments").AddComponent<Achievments>();
-        Make("Input_Determinant").AddComponent<Input_Determinant>();
+        Make<Achievments>("Achievments", null);
+        Make<Input_Determinant>("Input_Determinant", null);
         Make("EventSystem", null, "EventSystem").AddComponent<EventSystem>();
 
         GameObject canvas = Make("MenuCanvas");
         canvas.AddComponent<Canvas>();
         canvas.AddComponent<CanvasGroup>();
-        MainMenuMaster menu = Make("Menu", canvas.transform).AddComponent<MainMenuMaster>();
+        MainMenuMaster menu = Make<MainMenuMaster>("Menu", canvas.transform);
         menu.MainMenu = true;
         menu.Main_mixer = Mixer;
-        menu.BlackScreen = Make("BlackScreen", canvas.transform).AddComponent<Animator>();
+        menu.BlackScreen = Make<Animator>("BlackScreen", canvas.transform);
         menu.ContinueButton = MakeButton("Continue", menu.transform, menu.LoadLastChapter);
         menu.FirstButtonToSelect = MakeButton("New Game", menu.transform, menu.NewGame).gameObject;
         menu.SettingsButton = MakeButton("Settings", menu.transform, menu.OpenSettings);
@@ -121,9 +154,9 @@ public class Scenes
     }
 
     /// <summary>The settings controls, each wired to the Settings method its event calls.</summary>
-    public Settings SettingsPanel(Transform parent, bool mainMenu)
+    Settings SettingsPanel(Transform parent, bool mainMenu)
     {
-        Settings settings = Make("Settings", parent).AddComponent<Settings>();
+        Settings settings = Make<Settings>("Settings", parent);
         settings.MainMenu = mainMenu;
         settings.MixerGroup = Mixer;
         settings.SSAO = Toggle("SSAO", settings, "SSAO");
@@ -150,12 +183,12 @@ public class Scenes
 
         Slider quality = MakeSlider("Quality", settings.transform, 0f, 5f);
         DetailQuality detail = quality.gameObject.AddComponent<DetailQuality>();
-        detail.QualityLevel = Make("Quality Level", settings.transform).AddComponent<Text>();
+        detail.QualityLevel = Make<Text>("Quality Level", settings.transform);
         quality.onValueChanged.AddListener(value => detail.UnpdateQualityLevel());
 
         Slider resolution = MakeSlider("Resolution", settings.transform, 0f, 1f);
         Resolutions_Menu resolutions = resolution.gameObject.AddComponent<Resolutions_Menu>();
-        resolutions.ResolutionText = Make("Resolution Text", settings.transform).AddComponent<Text>();
+        resolutions.ResolutionText = Make<Text>("Resolution Text", settings.transform);
         resolution.onValueChanged.AddListener(value => resolutions.UpdateResolutionText());
         MakeButton("Apply Resolution", settings.transform, resolutions.ApplyResolution);
         return settings;
@@ -163,13 +196,266 @@ public class Scenes
 
     static Toggle Toggle(string name, Settings settings, string id)
     {
-        Toggle toggle = Make(name, settings.transform).AddComponent<Toggle>();
+        Toggle toggle = Make<Toggle>(name, settings.transform);
         toggle.onValueChanged.AddListener(on => settings.UpdateCondition(id));
         return toggle;
     }
 
-    void Level()
+    /// <summary>A playable location: persistence, cameras, the HUD canvas with its pause menu, the robot
+    /// on the ground at its spawn spots, a photo booth and the exit to the next location.</summary>
+    void Level(string nextLocation)
     {
         Persistence();
+        Make<Input_Determinant>("Input_Determinant", null);
+        Make("EventSystem", null, "EventSystem").AddComponent<EventSystem>();
+        Make<Enemies_Director>("Enemies_Director", null);
+        Object_Pool pool = Make("Pool", null, "Pool").AddComponent<Object_Pool>();
+        pool.SoundWavePrefab = SoundWavePrefab;
+        GameObject ground = Make("Ground");
+        ground.transform.position = new Vector3(0f, -0.5f, 0f);
+        ground.AddComponent<BoxCollider>().size = new Vector3(400f, 1f, 400f);
+        Make("UICamera", null, "UICamera").AddComponent<Camera>().enabled = false;
+        Make("LabyrinthSpawn", null, "LabyrinthSpawn").AddComponent<LabyrinthSpawn>();
+
+        GameObject mainCamera = Make("Main Camera", null, "MainCamera");
+        mainCamera.AddComponent<Camera>();
+        mainCamera.AddComponent<PostProcessingBehaviour>().profile = CameraProfile;
+        mainCamera.AddComponent<VolumetricLightRenderer>();
+        GlitchEffect glitch = mainCamera.AddComponent<GlitchEffect>();
+        mainCamera.AddComponent<Camera_Settings_Getter>();
+
+        GameObject rig = Make("CameraRig", null, "Camera");
+        rig.AddComponent<Rigidbody>();
+        rig.AddComponent<Animator>();
+        rig.AddComponent<FreeLookCam>();
+        rig.AddComponent<ProtectCameraFromWallClip>();
+        rig.AddComponent<Camera_Follow>().geffect = glitch;
+        GameObject vcam = Make("Virtual Camera", rig.transform);
+        vcam.AddComponent<CinemachineVirtualCamera>();
+        vcam.AddComponent<CinemachineBasicMultiChannelPerlin>();
+        vcam.AddComponent<CinemachinePostFX>().m_Profile = CameraProfile;
+        vcam.AddComponent<StaticVirtualCameraPosition>();
+
+        Hud();
+        Player();
+
+        Spawn_Position spawn = Make<Spawn_Position>("Spawn_Position", null);
+        spawn.IndexOfMechanismReload = -1;
+        spawn.Part_According_Spawn = new[] { Make("Spawn 0", spawn.transform).transform, Make("Spawn 1", spawn.transform).transform };
+        spawn.Part_According_Spawn[0].position = new Vector3(0f, 1f, 0f);
+        spawn.Part_According_Spawn[1].position = new Vector3(20f, 1f, 0f);
+        spawn.Profiles = WorldProfiles;
+        spawn.Flegma_Objects = new Transform[3];
+        for (int i = 0; i < 3; i++)
+        {
+            spawn.Flegma_Objects[i] = Make("Flegma " + i, spawn.transform).transform;
+            spawn.Flegma_Objects[i].gameObject.SetActive(false);
+        }
+        spawn.Full_BadEnding = Ending("Full Bad Ending", spawn.transform);
+        spawn.Full_GoodEnding = Ending("Full Good Ending", spawn.transform);
+        spawn.BadEnding = Ending("Bad Ending", spawn.transform);
+
+        GameObject controller = Make("GameController", null, "GameController");
+        controller.AddComponent<Scene_Loader>().Current = true;
+
+        GameObject booth = Make("Photo Booth");
+        booth.transform.position = new Vector3(5f, 0f, 0f);
+        booth.AddComponent<SphereCollider>().isTrigger = true;
+        booth.AddComponent<Animator>();
+        booth.AddComponent<Photosaver>().SpawnIndex = 1;
+
+        GameObject exit = Make("Exit");
+        exit.transform.position = new Vector3(30f, 0f, 0f);
+        exit.AddComponent<BoxCollider>().isTrigger = true;
+        exit.AddComponent<Scene_Loader>().NextLocationName = nextLocation;
+    }
+
+    static UnityEngine.Playables.PlayableDirector Ending(string name, Transform parent)
+    {
+        UnityEngine.Playables.PlayableDirector director = Make<UnityEngine.Playables.PlayableDirector>(name, parent);
+        UnityEngine.Timeline.TimelineAsset timeline = ScriptableObject.CreateInstance<UnityEngine.Timeline.TimelineAsset>();
+        timeline.length = 90;
+        director.playableAsset = timeline;
+        director.playOnAwake = false;
+        director.gameObject.SetActive(false);
+        return director;
+    }
+
+    /// <summary>The HUD canvas: tips, hands, panels, the death screen and the pause menu with settings.</summary>
+    void Hud()
+    {
+        GameObject canvas = Make("MainCanvas", null, "MainCanvas");
+        canvas.AddComponent<Canvas>();
+        canvas.AddComponent<CanvasGroup>();
+        Transform c = canvas.transform;
+        Make<Image>("Tip Image", MakeGroup("Tip", c, 0f).transform);
+        Canvas_Director director = canvas.AddComponent<Canvas_Director>();
+        canvas.AddComponent<UnlockAchievement>().CurrentAchievment = Achievement.ACH_DEATH;
+        canvas.AddComponent<PlayerStats>();
+        director.TipsSprites = new Sprite[16];
+        for (int i = 0; i < director.TipsSprites.Length; i++)
+        {
+            director.TipsSprites[i] = new Sprite();
+        }
+        director.CoinsPanel = Panel("Coins Panel", c);
+        director.CoinsPanel.gameObject.AddComponent<Animator>();
+        director.Consequences_Panel = Panel("Consequences Panel", c);
+        director.Reloaded_Panel = Panel("Reloaded Panel", c);
+        director.InfoTipManager = Panel("Info Tip", c);
+        director.HandsGroup = MakeGroup("Hands Tip", c, 0f);
+        director.LHandTip = Make<Image>("L Hand Tip", director.HandsGroup.transform);
+        director.RHandTip = Make<Image>("R Hand Tip", director.HandsGroup.transform);
+        director.HandsActivate = new[] { MakeGroup("L Activate", c, 0f), MakeGroup("R Activate", c, 0f) };
+        director.LAHandTip = Make<Image>("LA Hand Tip", director.HandsActivate[0].transform);
+        director.RAHandTip = Make<Image>("RA Hand Tip", director.HandsActivate[1].transform);
+        director.BlackScreen = Make<Animator>("Black Screen", c);
+        director.BlackScreen.gameObject.AddComponent<CanvasGroup>();
+        MakeGroup("Gear Load", director.BlackScreen.transform);
+        director.BiohazardPanel = Make<Animator>("Biohazard", c);
+        MakeSlider("Hazard", director.BiohazardPanel.transform, 0f, 10f);
+        director.ConditionTips = MakeGroup("Condition Tips", c, 0f);
+        director.Hands = Make<Image>("Flegma Hands", director.ConditionTips.transform);
+        director.SceneSkipper = MakeGroup("Scene Skipper", c, 0f);
+        director.DeathScreen = Make<Animator>("Death Screen", c);
+        director.WorldFlegmaLevel = Make<Animator>("World Flegma Level", c);
+        director.E_Circle = Make<Image>("E Circle", c);
+        director.E_Tip_Info = Make<Image>("E Tip Info", c);
+        director.E_Exclam = Make<Image>("E Exclamation", c);
+        director.CrawlButton = Make<Image>("Crawl Button", c);
+        director.CrawlButton.gameObject.AddComponent<CanvasGroup>();
+        director.TabButton = Make<Image>("Tab Button", c);
+
+        WhatObjectInHand hands = Make<WhatObjectInHand>("Objects In Hands", c);
+        hands.LR_Images = new[] { Make<Image>("Left Hand", hands.transform), Make<Image>("Right Hand", hands.transform) };
+        GameObject dialogue = Make("Dialogue Panel", c);
+        dialogue.AddComponent<CanvasGroup>();
+        Make<Text>("Dialogue Text", dialogue.transform);
+        dialogue.AddComponent<Dialogue_Panel>().DialogueStrings = new List<string>();
+        GameObject info = Make("Info About Panel", c);
+        info.AddComponent<CanvasGroup>();
+        info.AddComponent<Animator>();
+        info.AddComponent<AudioSource>();
+        info.AddComponent<AudioSource>();
+        Make<Text>("Info Text", info.transform);
+        info.AddComponent<InfoAboutPanel>().TipNextObj = Make("Next Tip", info.transform);
+
+        GameObject pause = Make("Pause Menu", c);
+        CanvasGroup pauseGroup = pause.AddComponent<CanvasGroup>();
+        pauseGroup.alpha = 0f;
+        pauseGroup.blocksRaycasts = false;
+        MainMenuMaster menu = pause.AddComponent<MainMenuMaster>();
+        menu.Main_mixer = Mixer;
+        menu.BlackScreen = director.BlackScreen;
+        menu.FirstButtonToSelect = MakeButton("Resume", pause.transform, menu.ClosePauseMenu).gameObject;
+        menu.ContinueButton = menu.FirstButtonToSelect.GetComponent<Button>();
+        menu.SettingsButton = MakeButton("Settings", pause.transform, menu.OpenSettings);
+        MakeButton("Main Menu", pause.transform, menu.GoToMainMenu);
+        MakeButton("Exit", pause.transform, menu.Exit);
+        GameObject settingsPanel = Make("Settings Panel", c);
+        CanvasGroup settingsGroup = settingsPanel.AddComponent<CanvasGroup>();
+        settingsGroup.alpha = 0f;
+        settingsGroup.interactable = false;
+        settingsGroup.blocksRaycasts = false;
+        menu.SettingsGroup = settingsPanel;
+        SettingsPanel(settingsPanel.transform, false);
+        MakeButton("Back", settingsPanel.transform, menu.CloseSettings);
+    }
+
+    static CanvasGroup_Manager Panel(string name, Transform parent)
+    {
+        CanvasGroup group = MakeGroup(name, parent, 0f);
+        return group.gameObject.AddComponent<CanvasGroup_Manager>();
+    }
+
+    /// <summary>The robot: body, model with its step sounds, hands, ability, flegm blobs, upgrades,
+    /// outfits and its info panel.</summary>
+    void Player()
+    {
+        GameObject robot = Make("Robot", null, "Player");
+        Transform r = robot.transform;
+        robot.transform.position = new Vector3(0f, 1f, 0f);
+        robot.AddComponent<Rigidbody>();
+        CapsuleCollider body = robot.AddComponent<CapsuleCollider>();
+        body.center = new Vector3(0f, -1.17f, 0f);
+        body.height = 6.5f;
+        robot.AddComponent<AudioSource>();
+        robot.AddComponent<CutoutManager>();
+
+        GameObject model = Make("Model", r);
+        model.AddComponent<Animator>();
+        FX_Anim_Sync fx = model.AddComponent<FX_Anim_Sync>();
+        for (int i = 0; i < 6; i++)
+        {
+            model.AddComponent<AudioSource>();
+        }
+        fx.DefaultStepsSound = Sound();
+        fx.Jump = Sound();
+        fx.Deny = Sound();
+        fx.DeathBlast = Sound();
+
+        GameObject limb = Make("Limb", r);
+        limb.AddComponent<Rigidbody>();
+        limb.AddComponent<BoxCollider>();
+
+        Player_Movement player = robot.AddComponent<Player_Movement>();
+        player.speed = 9f;
+        player.ForceOfJump = 10f;
+        player.HandHolderLeft = Make("Hand Left", r).transform;
+        Make("Grip", player.HandHolderLeft);
+        player.HandHolderRight = Make("Hand Right", r).transform;
+        Make("Grip", player.HandHolderRight);
+        player.CeilingCaster = Make("Ceiling Caster", r).transform;
+        player.CeilingCaster.localPosition = new Vector3(0f, 1.325f, 0f);
+        player.MainCastPos = Make("Main Cast", r).transform;
+        player.MainCastPos.localPosition = new Vector3(0f, 0.5f, 0f);
+        player.LegPositionLeft = Make("Leg Left", r).transform;
+        player.LegPositionLeft.localPosition = new Vector3(-0.5f, 0.5f, 0f);
+        player.LegPositionRight = Make("Leg Right", r).transform;
+        player.LegPositionRight.localPosition = new Vector3(0.5f, 0.5f, 0f);
+        player.TransCam = Make<CinemachineVirtualCamera>("Transition Camera", r);
+
+        GameObject charge = Make("Electro Charge", r, "ElectroCharge");
+        charge.AddComponent<SphereCollider>().isTrigger = true;
+        charge.AddComponent<AudioSource>();
+        Make<ParticleSystem>("Sparks", charge.transform);
+        Make<Light>("Glow", charge.transform);
+        player.Electro_Charge = charge.AddComponent<Electricity_Charger>();
+
+        robot.AddComponent<UniversalACH_Counter>().PlayerPrefsID = "ElectroChargeCounter";
+        robot.GetComponent<UniversalACH_Counter>().TriggerAmount = 30;
+        robot.AddComponent<UnlockAchievement>().CurrentAchievment = Achievement.ACH_CHARGE;
+        Robot_Determinant determinant = robot.AddComponent<Robot_Determinant>();
+        determinant.DeathParticle = DeathParticlePrefab;
+        determinant.Upgrades = new Transform[3];
+        for (int i = 0; i < 3; i++)
+        {
+            determinant.Upgrades[i] = Make("Upgrade " + i, r).transform;
+        }
+
+        GameObject flegm = Make("Flegma", r);
+        Flegma_Controller controller = flegm.AddComponent<Flegma_Controller>();
+        flegm.AddComponent<UnlockAchievement>().CurrentAchievment = Achievement.ACH_HAZARD;
+        for (int i = 0; i < 10; i++)
+        {
+            GameObject blob = Make("Blob " + i, flegm.transform);
+            blob.AddComponent<Animator>();
+            blob.AddComponent<AudioSource>();
+            blob.AddComponent<Flegm>().SlimeSound = Sound();
+            blob.SetActive(false);
+            controller.ListOfFlegm.Add(blob);
+        }
+
+        Cloth_Manager cloths = Make<Cloth_Manager>("Cloths", r);
+        cloths.ClothAch = cloths.gameObject.AddComponent<UnlockAchievement>();
+        cloths.ClothAch.CurrentAchievment = Achievement.ACH_CLOTH;
+        cloths.AllCloths = new Transform[3];
+        for (int i = 0; i < 3; i++)
+        {
+            cloths.AllCloths[i] = Make("Cloth " + i, cloths.transform).transform;
+        }
+
+        GameObject infoCanvas = Make("Info Canvas", r);
+        MakeSlider("Hazard", infoCanvas.transform, 0f, 10f);
+        infoCanvas.AddComponent<InfoPanel>().CoindsCounter = Make<Text>("Coins", infoCanvas.transform);
     }
 }

@@ -35,6 +35,13 @@ public sealed class Play : IDisposable
         Start();
     }
 
+    /// <summary>Clicks New Game and lets Intro start.</summary>
+    public void NewGame()
+    {
+        Host.Click("New Game");
+        Host.Run(0.1f);
+    }
+
     public string SaveFile { get { return Path.Combine(Data, "MechanismProgressJSON"); } }
 
     public void Dispose()
