@@ -264,7 +264,7 @@ public class Scenes
         booth.AddComponent<Animator>();
         booth.AddComponent<Photosaver>().SpawnIndex = 1;
 
-        GameObject exit = Make("Exit");
+        GameObject exit = Make("Location Exit");
         exit.transform.position = new Vector3(30f, 0f, 0f);
         exit.AddComponent<BoxCollider>().isTrigger = true;
         exit.AddComponent<Scene_Loader>().NextLocationName = nextLocation;

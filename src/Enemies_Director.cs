@@ -21,6 +21,8 @@ public class Enemies_Director : MonoBehaviour
 
     public void SetAwareCreatures(GameObject ObjToFollow)
     {
+        if (SetAwareFlegma != null)
+            SetAwareFlegma(ObjToFollow);
     }
 
 

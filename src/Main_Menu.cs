@@ -45,7 +45,7 @@ public class Main_Menu : MonoBehaviour
         if (GetComponent<CanvasGroup>() != null)
             GetComponent<CanvasGroup>().interactable = false;
 
-        if (SceneManager.GetActiveScene().name == "MainMenu")
+        if (SceneManager.GetActiveScene().name == "Main_Menu")
         {
 
             // Continue appears only when the saved location has moved past "Intro".
@@ -184,7 +184,7 @@ public class Main_Menu : MonoBehaviour
         string localization = PlayerPrefs.GetString("localization");
         int ssao = PlayerPrefs.GetInt("SSAO");
         int mb = PlayerPrefs.GetInt("MotionBlur");
-        int lightshaft = PlayerPrefs.GetInt("VolumeLight");
+        int lightshaft = PlayerPrefs.GetInt("VolumetricLight");
         int DOF = PlayerPrefs.GetInt("DOF");
 
         GameData_Saver.Instance.SaveDefault();
@@ -193,7 +193,7 @@ public class Main_Menu : MonoBehaviour
         PlayerPrefs.SetString("localization", localization);
         PlayerPrefs.SetInt("SSAO", ssao);
         PlayerPrefs.SetInt("MotionBlur", mb);
-        PlayerPrefs.SetInt("VolumeLight", lightshaft);
+        PlayerPrefs.SetInt("VolumetricLight", lightshaft);
         PlayerPrefs.SetInt("DOF", DOF);
 
 

@@ -25,7 +25,7 @@ public class PlayerStats : MonoBehaviour
     }
 
 
-    public static void ShowGaikaDeny() { }
+    public static void ShowGaikaDeny() { CanvasDirector.ShowGaikaDeny(); }
     // Start is called before the first frame update
     void Start()
     {

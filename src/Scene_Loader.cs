@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Player trigger that records progress, saves, and leaves through a fade, then loads Outro or
-/// InterLoadingScene.
+/// InterloadingScene.
 /// </summary>
 public class Scene_Loader : MonoBehaviour {
 
@@ -107,7 +107,7 @@ public class Scene_Loader : MonoBehaviour {
         }
         else
         {
-            SceneManager.LoadScene("InterLoadingScene");
+            SceneManager.LoadScene("InterloadingScene");
         }
 
         

@@ -277,6 +277,7 @@ public class Settings : MonoBehaviour //data persistance между сценам
     /// </summary>
     public void SetLanguage(int Index)
     {
+        Data_PersistenceChecker.LanguageController = Index;
         if (Index == 0)
         {
             MonoSingleton<LocalizationService>.Instance.Localization = "English";

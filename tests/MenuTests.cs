@@ -43,4 +43,23 @@ public class MenuTests
             Assert.True(play.Host.QuitRequested);
         }
     }
+
+    [Fact]
+    public void MainMenuScriptShowsContinueOnlyInTheMenuSceneForASavedLocation()
+    {
+        using (Play play = new Play())
+        {
+            Main_Menu menu = null;
+            play.Host.Build(() =>
+            {
+                menu = Scenes.Make("Old Menu").AddComponent<Main_Menu>();
+                menu.FirstButtonToSelect = Scenes.Make("Old New Game", menu.transform);
+                menu.FirstButtonToSelect.AddComponent<UnityEngine.UI.Button>();
+                menu.ContinueButton = Scenes.Make("Old Continue", menu.transform).AddComponent<UnityEngine.UI.Button>();
+            });
+            play.Host.Frame();
+
+            Assert.False(menu.ContinueButton.gameObject.activeSelf);
+        }
+    }
 }

@@ -70,6 +70,7 @@ public class SettingsTests
             Assert.True(play.Host.Click("Settings"));
             play.Host.Frame();
             Control<Toggle>("SSAO").isOn = false;
+            Control<Toggle>("Volumetric Light").isOn = false;
             Control<Slider>("Quality").value = 3f;
             PlayerPrefs.SetInt("Invert", 1);
             PlayerPrefs.SetFloat("CamSpeed", 3f);
@@ -78,10 +79,45 @@ public class SettingsTests
             Assert.True(play.Host.Click("Clear Data"));
 
             Assert.Equal(0, PlayerPrefs.GetInt("SSAO"));
+            Assert.True(PlayerPrefs.HasKey("VolumetricLight"));
+            Assert.Equal(0, PlayerPrefs.GetInt("VolumetricLight"));
             Assert.Equal(3, PlayerPrefs.GetInt("UnityGraphicsQuality"));
             Assert.Equal(1, PlayerPrefs.GetInt("Invert"));
             Assert.Equal(3f, PlayerPrefs.GetFloat("CamSpeed"));
             Assert.False(PlayerPrefs.HasKey("Nut0"));
+
+            PlayerPrefs.SetInt("VolumetricLight", 1);
+            new GameObject("Old Menu").AddComponent<Main_Menu>().ClearData();
+            Assert.Equal(1, PlayerPrefs.GetInt("VolumetricLight"));
+        }
+    }
+
+    [Fact]
+    public void ALanguageButtonSwitchesTheLanguageAndTheTextsThatFollowIt()
+    {
+        using (Play play = new Play())
+        {
+            Assert.True(play.Host.Click("Settings"));
+            Text title = null;
+            play.Host.Build(() =>
+            {
+                title = Scenes.Make("Title", GameObject.Find("Settings").transform).AddComponent<Text>();
+                Localization_Text localized = title.gameObject.AddComponent<Localization_Text>();
+                localized.InUpdate = true;
+                localized.EngString = "english";
+                localized.RuString = "russian";
+            });
+            play.Host.Frame();
+            Assert.Equal("english", title.text);
+
+            Assert.True(play.Host.Click("Russian"));
+            play.Host.Frame();
+            Assert.Equal("Russian", PlayerPrefs.GetString("localization"));
+            Assert.Equal("russian", title.text);
+
+            Assert.True(play.Host.Click("English"));
+            play.Host.Frame();
+            Assert.Equal("english", title.text);
         }
     }
 }
