@@ -34,6 +34,29 @@ public class Scenes
         BasePrefab = host.Prefab("Objects_Base");
         BasePrefab.tag = "Objects_Base";
         BasePrefab.AddComponent<Objects_Database>();
+        Item<CommonObject>(host, "small_gear", "Intro", new Vector3(3f, 0.5f, 3f));
+        Item<CommonObject>(host, "big_gear", "Himinn", new Vector3(3f, 0.5f, 3f));
+        Item<Umbrella_Shield>(host, "Umbrella", "Intro", new Vector3(-3f, 0.5f, 3f)).ActivatableObject = true;
+        AntiFlegma_Bomb bomb = Item<AntiFlegma_Bomb>(host, "AntiBomb", "Intro", new Vector3(3f, 0.5f, -3f));
+        bomb.ActivatableObject = true;
+        bomb.TriggerExplosion = PrefabPart(host, "Explosion", bomb.transform).AddComponent<SphereCollider>();
+        bomb.TriggerExplosion.gameObject.tag = "AntiFlegma";
+        bomb.TriggerExplosion.isTrigger = true;
+        bomb.TriggerExplosion.enabled = false;
+        bomb.Particles = new[] { PrefabPart(host, "Blast", bomb.transform) };
+        bomb.Particles[0].SetActive(false);
+        bomb.gameObject.AddComponent<UniversalACH_Counter>().PlayerPrefsID = "AntiBombCounter";
+        bomb.GetComponent<UniversalACH_Counter>().TriggerAmount = 5;
+        bomb.gameObject.AddComponent<UnlockAchievement>().CurrentAchievment = Achievement.ACH_BOMB;
+        Beetle_CommonObject beetle = Item<Beetle_CommonObject>(host, "Beetle", "Intro", new Vector3(-3f, 0.5f, -3f));
+        beetle.ActivatableObject = true;
+        beetle.tag = "Beetle";
+        beetle.gameObject.AddComponent<UnityEngine.AI.NavMeshAgent>();
+        GameObject beetleIndicator = PrefabPart(host, "Aware Indicator", beetle.transform);
+        beetleIndicator.AddComponent<Animator>();
+        beetleIndicator.AddComponent<AudioSource>();
+        beetleIndicator.AddComponent<Aware_Indicator>();
+        beetle.gameObject.AddComponent<Beetle>().PauseTime = 5f;
 
         SoundWavePrefab = host.Prefab("SoundWave");
         SoundWavePrefab.tag = "SoundWave";
@@ -49,6 +72,34 @@ public class Scenes
         host.AddScene("Labirinth", () => Level("FromLab"));
         host.AddScene("Outro", () => Make("Outro").AddComponent<LoadMainMenuAfterOutro>());
         host.AddScene("Himinn", () => Level("Intro"));
+    }
+
+    static GameObject PrefabPart(Host host, string name, Transform parent)
+    {
+        GameObject part = host.Prefab(name);
+        part.transform.SetParent(parent);
+        return part;
+    }
+
+    /// <summary>A carried item in the object base: pickup trigger, body, flare, sound, and its record's
+    /// defaults.</summary>
+    T Item<T>(Host host, string id, string location, Vector3 position) where T : CommonObject
+    {
+        GameObject item = PrefabPart(host, id, BasePrefab.transform);
+        item.transform.position = position;
+        item.AddComponent<Rigidbody>();
+        item.AddComponent<SphereCollider>().isTrigger = true;
+        item.AddComponent<BoxCollider>();
+        item.AddComponent<AudioSource>();
+        item.AddComponent<Animator>();
+        PrefabPart(host, "Flare", item.transform).AddComponent<LensFlare>();
+        T common = item.AddComponent<T>();
+        common.ID = id;
+        common.Unique_NUM = "1";
+        common.CurrentLocationName = location;
+        common.DefaultLocation = location;
+        common.DefaultPos = position;
+        return common;
     }
 
     public static Progress NewProgress()

@@ -374,7 +374,7 @@ public class CommonObject : Activatable_Object
 
         GetComponent<BoxCollider>().enabled = true; // Обмен реагдолл колайдерами
 
-        GetComponentInChildren<LensFlare>().enabled = true;
+        GetComponentInChildren<LensFlare>(true).enabled = true;
 
 
     }

@@ -45,6 +45,7 @@ public class ProgressTests
     {
         using (Play play = new Play())
         {
+            play.NewGame();
             GameData_Saver.Instance.LocalProgressData.Location = "Himinn";
             GameData_Saver.Instance.Save();
             PlayerPrefs.SetInt("Nut3", 1);

@@ -67,6 +67,7 @@ public class SettingsTests
     {
         using (Play play = new Play())
         {
+            play.Restart();
             Assert.True(play.Host.Click("Settings"));
             play.Host.Frame();
             Control<Toggle>("SSAO").isOn = false;

@@ -143,6 +143,7 @@ namespace UnityEngine
                 return tr;
             }
             Component c = (Component)Activator.CreateInstance(type, true);
+            Serialization.FillNulls(c, 0);
             c.go = this;
             components.Add(c);
             World.ComponentAdded(c);
@@ -362,7 +363,9 @@ namespace UnityEngine
     {
         public static T CreateInstance<T>() where T : ScriptableObject
         {
-            return (T)Activator.CreateInstance(typeof(T), true);
+            T made = (T)Activator.CreateInstance(typeof(T), true);
+            Serialization.FillNulls(made, 0);
+            return made;
         }
     }
 

@@ -249,6 +249,42 @@ namespace UnityEngine
             return t.IsDefined(typeof(SerializableAttribute), false);
         }
 
+        /// <summary>As Unity's serializer leaves them: no null string, list, array or serializable class.</summary>
+        internal static void FillNulls(object obj, int depth)
+        {
+            if (obj == null || depth > 7)
+            {
+                return;
+            }
+            foreach (FieldInfo f in Fields(obj.GetType()))
+            {
+                object value = f.GetValue(obj);
+                Type t = f.FieldType;
+                if (value != null)
+                {
+                    if (!t.IsValueType && !(value is Object) && !(value is string) && !(value is IEnumerable))
+                    {
+                        FillNulls(value, depth + 1);
+                    }
+                    continue;
+                }
+                if (t == typeof(string))
+                {
+                    f.SetValue(obj, "");
+                }
+                else if (t.IsArray)
+                {
+                    f.SetValue(obj, Array.CreateInstance(t.GetElementType(), 0));
+                }
+                else if (!typeof(Object).IsAssignableFrom(t) && !t.IsValueType)
+                {
+                    object made = Activator.CreateInstance(t, true);
+                    FillNulls(made, depth + 1);
+                    f.SetValue(obj, made);
+                }
+            }
+        }
+
         internal static IEnumerable<FieldInfo> Fields(Type t)
         {
             List<FieldInfo> fields = new List<FieldInfo>();
@@ -319,32 +355,8 @@ namespace UnityEngine
         public static T FromJson<T>(string json)
         {
             T result = JsonConvert.DeserializeObject<T>(json, settings);
-            FillLists(result);
+            Serialization.FillNulls(result, 0);
             return result;
-        }
-
-        static void FillLists(object obj)
-        {
-            if (obj == null || obj is string || obj.GetType().IsPrimitive)
-            {
-                return;
-            }
-            foreach (FieldInfo f in Serialization.Fields(obj.GetType()))
-            {
-                object value = f.GetValue(obj);
-                if (value == null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))
-                {
-                    f.SetValue(obj, Activator.CreateInstance(f.FieldType));
-                }
-                else if (value == null && f.FieldType == typeof(string))
-                {
-                    f.SetValue(obj, "");
-                }
-                else if (value != null && !f.FieldType.IsValueType && !(value is Object) && !(value is IEnumerable))
-                {
-                    FillLists(value);
-                }
-            }
         }
     }
 
