@@ -67,7 +67,12 @@ public class Scenes
 
         host.SetScreen(new Resolution { width = 1920, height = 1080 }, new Resolution { width = 1280, height = 720 }, new Resolution { width = 1920, height = 1080 });
         host.AddScene("Main_Menu", MainMenu);
-        host.AddScene("Intro", () => Level("Himinn"));
+        host.AddScene("Intro", () =>
+        {
+            Level("Himinn");
+            GearPlace();
+            Nuts("Intro", new Vector3(10f, 0.5f, 10f), new Vector3(12f, 0.5f, 10f));
+        });
         host.AddScene("InterloadingScene", () => Make("InterLoader").AddComponent<InterLoader>());
         host.AddScene("Labirinth", () => Level("FromLab"));
         host.AddScene("Outro", () => Make("Outro").AddComponent<LoadMainMenuAfterOutro>());
@@ -267,6 +272,9 @@ public class Scenes
         ground.AddComponent<BoxCollider>().size = new Vector3(400f, 1f, 400f);
         Make("UICamera", null, "UICamera").AddComponent<Camera>().enabled = false;
         Make("LabyrinthSpawn", null, "LabyrinthSpawn").AddComponent<LabyrinthSpawn>();
+        GameObject deadZone = Make("Dead Zone", null, "DeadZone");
+        deadZone.transform.position = new Vector3(0f, -50f, 0f);
+        deadZone.AddComponent<BoxCollider>().isTrigger = true;
 
         GameObject mainCamera = Make("Main Camera", null, "MainCamera");
         mainCamera.AddComponent<Camera>();
@@ -319,6 +327,50 @@ public class Scenes
         exit.transform.position = new Vector3(30f, 0f, 0f);
         exit.AddComponent<BoxCollider>().isTrigger = true;
         exit.AddComponent<Scene_Loader>().NextLocationName = nextLocation;
+    }
+
+    /// <summary>A quest place that takes the small gear and two nuts.</summary>
+    static void GearPlace()
+    {
+        GameObject place = Make("Gear Place");
+        place.transform.position = new Vector3(-10f, 0f, 10f);
+        place.AddComponent<SphereCollider>().isTrigger = true;
+        place.AddComponent<AudioSource>();
+        place.AddComponent<UnlockAchievement>().CurrentAchievment = Achievement.ACH_MECHANISM;
+        GameObject ghost = Make("Gear Ghost", place.transform);
+        ghost.transform.localPosition = new Vector3(0f, 1f, 0f);
+        ghost.AddComponent<MeshRenderer>();
+        Quest_Object quest = place.AddComponent<Quest_Object>();
+        quest.ID = "GearPlace";
+        quest.Requered_Nuts_Amount = 2;
+        quest.Objects_Need = new[] { new Quest_Object.Requered_Object { Id = "small_gear", GhostOfObject = ghost.transform } };
+        quest.Cam = Make<CinemachineVirtualCamera>("Gear Place Camera", place.transform);
+        quest.Cam.Priority = 1;
+        quest.NutCoin = MakeGroup("Nut Coin", place.transform, 0f);
+        Make<Text>("Nut Count", quest.NutCoin.transform);
+        Req_ObjectsCanvas marks = Make<Req_ObjectsCanvas>("Required Objects", place.transform);
+        marks.gameObject.AddComponent<CanvasGroup>().alpha = 0f;
+        marks.AquiredImage = new[] { Make<Image>("Gear Mark", marks.transform) };
+    }
+
+    /// <summary>Nuts of one location under their manager, which unlocks the nut achievement.</summary>
+    void Nuts(string location, params Vector3[] places)
+    {
+        NUTS_Manager manager = Make<NUTS_Manager>("Nuts", null);
+        manager.gameObject.AddComponent<UnlockAchievement>().CurrentAchievment = Achievement.ACH_GAIKI;
+        manager.ArrayOfGaika = new Gaika_Coin[places.Length];
+        for (int i = 0; i < places.Length; i++)
+        {
+            GameObject nut = Make("NUT_" + i, manager.transform);
+            nut.transform.position = places[i];
+            nut.AddComponent<SphereCollider>().isTrigger = true;
+            nut.AddComponent<MeshRenderer>();
+            nut.AddComponent<AudioSource>();
+            manager.ArrayOfGaika[i] = nut.AddComponent<Gaika_Coin>();
+            manager.ArrayOfGaika[i].ID = location + "Nut" + i;
+            manager.ArrayOfGaika[i].LocationName = location;
+            manager.ArrayOfGaika[i].CoinSound = Sound();
+        }
     }
 
     static UnityEngine.Playables.PlayableDirector Ending(string name, Transform parent)
@@ -378,12 +430,24 @@ public class Scenes
 
         WhatObjectInHand hands = Make<WhatObjectInHand>("Objects In Hands", c);
         hands.LR_Images = new[] { Make<Image>("Left Hand", hands.transform), Make<Image>("Right Hand", hands.transform) };
+        hands.BigGear = new Sprite();
+        hands.MiddleGear = new Sprite();
+        hands.SmallGear = new Sprite();
+        hands.Lever = new Sprite();
+        hands.SmallBattery = new Sprite();
+        hands.IDCard = new Sprite();
+        hands.TravelersScarfButton = new Sprite();
+        hands.MusicCyllinder = new Sprite();
+        hands.MainGear = new Sprite();
+        hands.MainBattery = new Sprite();
+        hands.UniqueGear = new Sprite();
+        hands.ValveGear = new Sprite();
         GameObject dialogue = Make("Dialogue Panel", c);
         dialogue.AddComponent<CanvasGroup>();
         Make<Text>("Dialogue Text", dialogue.transform);
         dialogue.AddComponent<Dialogue_Panel>().DialogueStrings = new List<string>();
         GameObject info = Make("Info About Panel", c);
-        info.AddComponent<CanvasGroup>();
+        info.AddComponent<CanvasGroup>().alpha = 0f;
         info.AddComponent<Animator>();
         info.AddComponent<AudioSource>();
         info.AddComponent<AudioSource>();

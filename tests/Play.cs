@@ -35,11 +35,43 @@ public sealed class Play : IDisposable
         Start();
     }
 
-    /// <summary>Clicks New Game and lets Intro start.</summary>
+    /// <summary>Clicks New Game and lets Intro start and the object base check its items.</summary>
     public void NewGame()
     {
         Host.Click("New Game");
+        Host.Run(0.6f);
+    }
+
+    /// <summary>Saves the location, restarts and continues into it.</summary>
+    public void ContinueIn(string location)
+    {
+        GameData_Saver.Instance.LocalProgressData.Location = location;
+        GameData_Saver.Instance.Save();
+        Restart();
+        Host.Click("Continue");
+        Host.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == location, 3f);
         Host.Run(0.1f);
+    }
+
+    public static GameObject Robot { get { return Player_Movement.instance.gameObject; } }
+
+    /// <summary>Walks up to the item, presses Activate, waits for the hand and walks away.</summary>
+    public void PickUp(GameObject item)
+    {
+        Host.Enter(Robot, item);
+        Host.Tap("Activate");
+        Host.Run(0.6f);
+        Host.Exit(Robot, item);
+    }
+
+    /// <summary>Stands in the place's trigger, presses Activate and walks away.</summary>
+    public void Use(GameObject place)
+    {
+        Host.Enter(Robot, place);
+        Host.Frame();
+        Host.Tap("Activate");
+        Host.Frame();
+        Host.Exit(Robot, place);
     }
 
     public string SaveFile { get { return Path.Combine(Data, "MechanismProgressJSON"); } }
