@@ -10,7 +10,7 @@ public class NutTests
     static void Touch(Play play, GameObject nut)
     {
         play.Host.Enter(Robot, nut);
-        play.Host.Frame();
+        play.Host.Run(0.05f);
         play.Host.Exit(Robot, nut);
     }
 
@@ -86,7 +86,7 @@ public class NutTests
             play.NewGame();
             GameObject place = GameObject.Find("Gear Place");
             play.Host.Enter(Robot, place);
-            play.Host.Frame();
+            play.Host.Run(0.05f);
             Assert.Equal(1f, place.GetComponent<Quest_Object>().NutCoin.alpha);
             Assert.Equal("2", place.GetComponent<Quest_Object>().NutCoin.GetComponentInChildren<Text>().text);
 

@@ -68,7 +68,7 @@ public sealed class Play : IDisposable
     public void Use(GameObject place)
     {
         Host.Enter(Robot, place);
-        Host.Frame();
+        Host.Run(0.05f);
         Host.Tap("Activate");
         Host.Frame();
         Host.Exit(Robot, place);
