@@ -14,28 +14,14 @@ public class FlegmTests
 
     static int Blobs { get { return Flegma_Controller.instance.ListOfFlegm.Count(b => b.activeSelf); } }
 
-    static GameObject Zone<T>(Play play, string name, string tag = "Untagged") where T : Component
-    {
-        GameObject zone = null;
-        play.Host.Build(() =>
-        {
-            zone = Scenes.Make(name, null, tag);
-            zone.AddComponent<BoxCollider>().isTrigger = true;
-            zone.AddComponent<T>();
-            Scenes.Make("Tip", zone.transform);
-        });
-        play.Host.Frame();
-        return zone;
-    }
-
     [Fact]
     public void PuddlesAddFlegmWithItsEffectsHealingTakesItAwayAndAtTenTheRobotDiesAndTheSceneReloads()
     {
         using (Play play = new Play())
         {
             play.NewGame();
-            GameObject puddle = Zone<Flegma_Puddle>(play, "Puddle");
-            GameObject healer = Zone<HealingDevice>(play, "Healing Device");
+            GameObject puddle = play.Zone<Flegma_Puddle>("Puddle");
+            GameObject healer = play.Zone<HealingDevice>("Healing Device");
 
             play.Host.Enter(Robot.gameObject, puddle);
             play.Host.Run(4.6f);
@@ -113,14 +99,14 @@ public class FlegmTests
         using (Play play = new Play())
         {
             play.NewGame();
-            GameObject hazard = Zone<Hazard>(play, "Hazard");
+            GameObject hazard = play.Zone<Hazard>("Hazard");
             play.Host.Enter(Robot.gameObject, hazard);
             Assert.False(Player_Movement.UserInput);
             Assert.True(Robot.GetComponent<Rigidbody>().isKinematic);
 
             play.Restart();
             play.NewGame();
-            GameObject spike = Zone<Rigidbody>(play, "Spike", "Spike");
+            GameObject spike = play.Zone<Rigidbody>("Spike", "Spike");
             play.Host.Enter(Robot.gameObject, spike);
             Assert.False(Player_Movement.UserInput);
             Assert.False(GameObject.FindGameObjectWithTag("Camera").GetComponent<FreeLookCam>().enabled);

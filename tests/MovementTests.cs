@@ -7,19 +7,6 @@ public class MovementTests
 {
     static Player_Movement Robot { get { return Player_Movement.instance; } }
 
-    static GameObject Zone<T>(Play play, string name) where T : Component
-    {
-        GameObject zone = null;
-        play.Host.Build(() =>
-        {
-            zone = Scenes.Make(name);
-            zone.AddComponent<BoxCollider>().isTrigger = true;
-            zone.AddComponent<T>();
-        });
-        play.Host.Frame();
-        return zone;
-    }
-
     static float Walk(Play play, float seconds)
     {
         float start = Robot.transform.position.z;
@@ -67,7 +54,7 @@ public class MovementTests
             Assert.Equal(0f, Robot.GetComponent<Rigidbody>().velocity.y);
             Robot.transform.position = new Vector3(0f, 1f, 0f);
 
-            GameObject crawl = Zone<CrawlSpace>(play, "Crawl Space");
+            GameObject crawl = play.Zone<CrawlSpace>("Crawl Space");
             crawl.GetComponent<CrawlSpace>().NeedTip = true;
             play.Host.Tap("Stealth");
             play.Host.Frame();
@@ -107,21 +94,21 @@ public class MovementTests
         using (Play play = new Play())
         {
             play.NewGame();
-            GameObject hide = Zone<Hide_Trigger>(play, "Bush");
+            GameObject hide = play.Zone<Hide_Trigger>("Bush");
             play.Host.Enter(Robot.gameObject, hide);
             play.Host.Run(0.05f);
             Assert.True(Player_Movement.Hidden);
             play.Host.Exit(Robot.gameObject, hide);
             Assert.False(Player_Movement.Hidden);
 
-            GameObject platform = Zone<MagnetSurface>(play, "Platform");
+            GameObject platform = play.Zone<MagnetSurface>("Platform");
             play.Host.Enter(Robot.gameObject, platform);
             platform.transform.position += new Vector3(0f, 0f, 5f);
             Assert.Equal(new Vector3(0f, 1f, 5f), Robot.transform.position);
             play.Host.Exit(Robot.gameObject, platform);
             Assert.Null(Robot.transform.parent);
 
-            GameObject metal = Zone<AudioSurface>(play, "Metal");
+            GameObject metal = play.Zone<AudioSurface>("Metal");
             AudioFX clank = ScriptableObject.CreateInstance<AudioFX>();
             clank.Audio_clip = new[] { new AudioClip() };
             metal.GetComponent<AudioSurface>().SurfaceSteps = clank;

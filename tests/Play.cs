@@ -74,6 +74,21 @@ public sealed class Play : IDisposable
         Host.Exit(Robot, place);
     }
 
+    /// <summary>A trigger zone with the given script, as a scene holds one, with a child at index 0.</summary>
+    public GameObject Zone<T>(string name, string tag = "Untagged") where T : Component
+    {
+        GameObject zone = null;
+        Host.Build(() =>
+        {
+            zone = Scenes.Make(name, null, tag);
+            zone.AddComponent<BoxCollider>().isTrigger = true;
+            zone.AddComponent<T>();
+            Scenes.Make("Tip", zone.transform);
+        });
+        Host.Frame();
+        return zone;
+    }
+
     public string SaveFile { get { return Path.Combine(Data, "MechanismProgressJSON"); } }
 
     public void Dispose()
