@@ -18,6 +18,8 @@ public class Scenes
     public GameObject BasePrefab;
     public GameObject SoundWavePrefab;
     public GameObject DeathParticlePrefab;
+    public GameObject LabyrinthLoaderPrefab;
+    public GameObject OutOfLabyrinthLoaderPrefab;
     public AudioMixer Mixer = new AudioMixer();
     public PostProcessingProfile CameraProfile = ScriptableObject.CreateInstance<PostProcessingProfile>();
     public PostProcessingProfile[] WorldProfiles = { ScriptableObject.CreateInstance<PostProcessingProfile>(), ScriptableObject.CreateInstance<PostProcessingProfile>(), ScriptableObject.CreateInstance<PostProcessingProfile>() };
@@ -64,6 +66,10 @@ public class Scenes
         SoundWavePrefab.AddComponent<SoundWave>();
 
         DeathParticlePrefab = host.Prefab("Death Particle");
+        LabyrinthLoaderPrefab = LoaderPrefab(host, "Labyrinth Loader", "Labirinth");
+        OutOfLabyrinthLoaderPrefab = LoaderPrefab(host, "Out Of Labyrinth Loader", "FromLab");
+        OutOfLabyrinthLoaderPrefab.GetComponent<Scene_Loader>().ReturnFromLabyrinth = true;
+        OutOfLabyrinthLoaderPrefab.GetComponent<Scene_Loader>().BadReturn = true;
 
         host.SetScreen(new Resolution { width = 1920, height = 1080 }, new Resolution { width = 1280, height = 720 }, new Resolution { width = 1920, height = 1080 });
         host.AddScene("Main_Menu", MainMenu);
@@ -74,9 +80,18 @@ public class Scenes
             Nuts("Intro", new Vector3(10f, 0.5f, 10f), new Vector3(12f, 0.5f, 10f));
         });
         host.AddScene("InterloadingScene", () => Make("InterLoader").AddComponent<InterLoader>());
-        host.AddScene("Labirinth", () => Level("FromLab"));
+        host.AddScene("Labirinth", Labyrinth);
         host.AddScene("Outro", () => Make("Outro").AddComponent<LoadMainMenuAfterOutro>());
         host.AddScene("Himinn", () => Level("Intro"));
+    }
+
+    /// <summary>A scene exit made at the robot's feet, which takes it to another location.</summary>
+    static GameObject LoaderPrefab(Host host, string name, string location)
+    {
+        GameObject loader = host.Prefab(name);
+        loader.AddComponent<BoxCollider>().isTrigger = true;
+        loader.AddComponent<Scene_Loader>().NextLocationName = location;
+        return loader;
     }
 
     static GameObject PrefabPart(Host host, string name, Transform parent)
@@ -329,6 +344,26 @@ public class Scenes
         exit.AddComponent<Scene_Loader>().NextLocationName = nextLocation;
     }
 
+    /// <summary>The labyrinth: a location whose world adds flegm, with a return exit that lowers the
+    /// world level and a bad one that raises it.</summary>
+    void Labyrinth()
+    {
+        Level("FromLab");
+        GameObject.Find("Location Exit").GetComponent<Scene_Loader>().ReturnFromLabyrinth = true;
+        GameObject badExit = Make("Bad Exit");
+        badExit.transform.position = new Vector3(-30f, 0f, 0f);
+        badExit.AddComponent<BoxCollider>().isTrigger = true;
+        Scene_Loader bad = badExit.AddComponent<Scene_Loader>();
+        bad.NextLocationName = "FromLab";
+        bad.ReturnFromLabyrinth = true;
+        bad.BadReturn = true;
+        LabirinthWorld world = GameObject.FindGameObjectWithTag("GameController").AddComponent<LabirinthWorld>();
+        world.ReferenceToSphere = Make("Lumen");
+        world.ReferenceToSphere.AddComponent<AudioSource>();
+        world.SphereSpawnPoints = new[] { Make("Lumen Spot 0").transform, Make("Lumen Spot 1").transform };
+        world.SphereSpawnPoints[1].position = new Vector3(0f, 2f, 40f);
+    }
+
     /// <summary>A quest place that takes the small gear and two nuts.</summary>
     static void GearPlace()
     {
@@ -528,6 +563,8 @@ public class Scenes
         player.LegPositionRight = Make("Leg Right", r).transform;
         player.LegPositionRight.localPosition = new Vector3(0.5f, 0.5f, 0f);
         player.TransCam = Make<CinemachineVirtualCamera>("Transition Camera", r);
+        player.LabyrinthLoader = LabyrinthLoaderPrefab;
+        player.OutOfLabyrinthLoader = OutOfLabyrinthLoaderPrefab;
 
         GameObject charge = Make("Electro Charge", r, "ElectroCharge");
         charge.AddComponent<SphereCollider>().isTrigger = true;

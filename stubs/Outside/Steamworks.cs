@@ -114,7 +114,7 @@ namespace Steamworks
 
     public static class SteamUserStats
     {
-        internal static readonly HashSet<string> achieved = new HashSet<string>();
+        internal static readonly List<string> achieved = new List<string>();
 
         public static bool RequestCurrentStats()
         {
