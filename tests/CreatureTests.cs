@@ -88,6 +88,7 @@ public class CreatureTests
             Assert.Equal(6f, sphere.radius);
 
             GameData_Saver.Instance.LocalProgressData.Robot_Flegm = 0f;
+            Random.InitState(1);
             play.Host.Enter(Play.Robot, sphere.gameObject);
             Assert.Equal(14f, sphere.radius);
             Assert.Contains("Aware", robot.GetComponentInChildren<Animator>().triggers);
