@@ -293,6 +293,7 @@ public class Scenes
 
         GameObject mainCamera = Make("Main Camera", null, "MainCamera");
         mainCamera.AddComponent<Camera>();
+        mainCamera.AddComponent<SphereCollider>().isTrigger = true;
         mainCamera.AddComponent<PostProcessingBehaviour>().profile = CameraProfile;
         mainCamera.AddComponent<VolumetricLightRenderer>();
         GlitchEffect glitch = mainCamera.AddComponent<GlitchEffect>();

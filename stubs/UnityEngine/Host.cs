@@ -195,7 +195,12 @@ namespace UnityEngine
 
         static Collider[] Pair(GameObject a, GameObject b)
         {
-            return new[] { a.GetComponent<Collider>(), b.GetComponent<Collider>() };
+            Collider[] pair = { a.GetComponent<Collider>(), b.GetComponent<Collider>() };
+            if (pair[0] == null || pair[1] == null)
+            {
+                throw new InvalidOperationException("A contact needs a collider on both objects: " + a.name + ", " + b.name);
+            }
+            return pair;
         }
 
         static bool Same(Collider[] x, Collider[] y)
