@@ -7,13 +7,14 @@ using UnityEngine.SceneManagement;
 /// Starts the game as the Unity player would: registers the build list, loads scene 0 and runs
 /// frames until the game quits or the time is up, clicking the menu buttons named on the command
 /// line in order, a second apart. Prints the game's log and the active scene.
-/// Usage: Start [--data DIR] [--seconds N] [button ...]
+/// Usage: Start [--data DIR] [--texts DIR] [--seconds N] [button ...]
 /// </summary>
 public static class Program
 {
     public static int Main(string[] args)
     {
         string data = Path.Combine(Path.GetTempPath(), "game-data");
+        string texts = "";
         float seconds = 5f;
         System.Collections.Generic.List<string> buttons = new System.Collections.Generic.List<string>();
         for (int i = 0; i < args.Length; i++)
@@ -21,6 +22,10 @@ public static class Program
             if (args[i] == "--data")
             {
                 data = args[++i];
+            }
+            else if (args[i] == "--texts")
+            {
+                texts = args[++i];
             }
             else if (args[i] == "--seconds")
             {
@@ -33,6 +38,7 @@ public static class Program
         }
         Host host = new Host(data);
         host.Echo = true;
+        host.ResourceRoot = texts;
         new Scenes(host);
         host.LoadScene(0);
         host.Run(1f);

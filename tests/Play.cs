@@ -89,6 +89,15 @@ public sealed class Play : IDisposable
         return zone;
     }
 
+    /// <summary>Writes a text resource for a language, as the game's texts are laid out.</summary>
+    public void Texts(string language, params string[] lines)
+    {
+        string folder = Path.Combine(Data, "texts", "Localization");
+        Directory.CreateDirectory(folder);
+        File.WriteAllLines(Path.Combine(folder, language + ".txt"), lines);
+        Host.ResourceRoot = Path.Combine(Data, "texts");
+    }
+
     public string SaveFile { get { return Path.Combine(Data, "MechanismProgressJSON"); } }
 
     public void Dispose()
