@@ -763,6 +763,7 @@ namespace UnityEngine
                 {
                     Unload(old);
                 }
+                loaded.Clear();
             }
             SceneData scene = new SceneData { name = buildList[index].Key, buildIndex = index };
             loaded.Add(scene);
