@@ -8,10 +8,8 @@ namespace UnityEngine
 {
     public enum ForceMode
     {
-        Force,
-        Acceleration,
-        Impulse,
-        VelocityChange
+        Force = 0,
+        Impulse = 1
     }
 
     public sealed class Rigidbody : Component
@@ -19,15 +17,10 @@ namespace UnityEngine
         public Vector3 velocity;
         public bool isKinematic;
         public bool useGravity = true;
-        public float mass = 1f;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
             if (mode == ForceMode.Impulse)
-            {
-                velocity += force / mass;
-            }
-            else if (mode == ForceMode.VelocityChange)
             {
                 velocity += force;
             }

@@ -17,8 +17,6 @@ namespace UnityEngine.SceneManagement
         internal SceneData data;
 
         public string name { get { return data.name; } }
-
-        public int buildIndex { get { return data.buildIndex; } }
     }
 
     public static class SceneManager

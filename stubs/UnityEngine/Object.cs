@@ -75,7 +75,6 @@ namespace UnityEngine
         internal SceneData scene;   // set on roots; children belong to their root's scene
         internal readonly long order;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object")
         {
@@ -297,8 +296,6 @@ namespace UnityEngine
             get { return enabledFlag; }
             set { World.SetEnabled(this, value); }
         }
-
-        public bool isActiveAndEnabled { get { return enabledFlag && go.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -310,12 +307,12 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            return World.StartCoroutine(this, routine, null);
+            return World.StartCoroutine(this, routine);
         }
 
         public Coroutine StartCoroutine(string methodName)
         {
-            return World.StartCoroutine(this, (IEnumerator)World.CallByName(this, methodName), methodName);
+            return World.StartCoroutine(this, (IEnumerator)World.CallByName(this, methodName));
         }
 
         public void StopCoroutine(Coroutine routine)
@@ -323,14 +320,9 @@ namespace UnityEngine
             World.StopCoroutine(this, routine);
         }
 
-        public void StopCoroutine(string methodName)
-        {
-            World.StopCoroutines(this, methodName);
-        }
-
         public void StopAllCoroutines()
         {
-            World.StopCoroutines(this, null);
+            World.StopCoroutines(this);
         }
 
         public void Invoke(string methodName, float time)
@@ -346,11 +338,6 @@ namespace UnityEngine
                 return;
             }
             World.Invoke(this, methodName, time, repeatRate);
-        }
-
-        public void CancelInvoke()
-        {
-            World.CancelInvoke(this, null);
         }
 
         public void CancelInvoke(string methodName)

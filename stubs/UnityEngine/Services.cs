@@ -15,12 +15,12 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
+        internal static float unscaledTime { get; set; }
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
-        public static int frameCount { get; internal set; }
+        internal static int frameCount { get; set; }
 
         internal static void Reset()
         {
@@ -400,11 +400,6 @@ namespace UnityEngine
     {
         public int width;
         public int height;
-
-        public override string ToString()
-        {
-            return width + " x " + height;
-        }
     }
 
     public static class Screen

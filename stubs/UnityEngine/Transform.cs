@@ -53,12 +53,8 @@ namespace UnityEngine
             return new List<Transform>(children).GetEnumerator();
         }
 
+        /// <summary>Keeps the world position, rotation and scale, as Unity does by default.</summary>
         public void SetParent(Transform newParent)
-        {
-            SetParent(newParent, true);
-        }
-
-        public void SetParent(Transform newParent, bool worldPositionStays)
         {
             if (newParent == parentTransform)
             {
@@ -83,13 +79,10 @@ namespace UnityEngine
                 {
                     go.scene = formerScene;
                 }
-                if (worldPositionStays)
-                {
-                    Vector3 parentScale = newParent == null ? Vector3.one : newParent.lossyScale;
-                    localScl = new Vector3(Div(scale.x, parentScale.x), Div(scale.y, parentScale.y), Div(scale.z, parentScale.z));
-                    position = pos;
-                    rotation = rot;
-                }
+                Vector3 parentScale = newParent == null ? Vector3.one : newParent.lossyScale;
+                localScl = new Vector3(Div(scale.x, parentScale.x), Div(scale.y, parentScale.y), Div(scale.z, parentScale.z));
+                position = pos;
+                rotation = rot;
             });
         }
 
@@ -140,8 +133,6 @@ namespace UnityEngine
         }
 
         public Vector3 up { get { return rotation * Vector3.up; } }
-
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 point)
         {

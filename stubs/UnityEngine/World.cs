@@ -21,7 +21,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal string name;
         internal object wait;
         internal float resumeAt;
         internal int steppedFrame;
@@ -172,7 +171,7 @@ namespace UnityEngine
             }
             if (!live && b is MonoBehaviour mb)
             {
-                StopCoroutines(mb, null);
+                StopCoroutines(mb);
                 CancelInvoke(mb, null);
             }
         }
@@ -247,11 +246,6 @@ namespace UnityEngine
             return found;
         }
 
-        internal static bool Declares(Behaviour b, string name)
-        {
-            return FindMethod(b.GetType(), name) != null;
-        }
-
         internal static object Call(Behaviour b, string name, object arg = null)
         {
             MethodInfo m = FindMethod(b.GetType(), name);
@@ -264,7 +258,7 @@ namespace UnityEngine
                 object result = m.Invoke(b, m.GetParameters().Length == 1 ? new[] { arg } : null);
                 if (name == "Start" && result is IEnumerator routine && b is MonoBehaviour mb)
                 {
-                    StartCoroutine(mb, routine, name);
+                    StartCoroutine(mb, routine);
                 }
                 return result;
             }
@@ -438,7 +432,7 @@ namespace UnityEngine
 
         // ---- coroutines and Invoke ----
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null)
             {
@@ -449,7 +443,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            Routine r = new Routine { owner = owner, name = name };
+            Routine r = new Routine { owner = owner };
             r.stack.Push(routine);
             routines.Add(r);
             Step(r);
@@ -552,11 +546,11 @@ namespace UnityEngine
             routine.routine.done = true;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, string name)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (Routine r in routines)
             {
-                if (r.owner == (object)owner && (name == null || r.name == name))
+                if (r.owner == (object)owner)
                 {
                     r.done = true;
                 }
@@ -581,11 +575,6 @@ namespace UnityEngine
                     call.cancelled = true;
                 }
             }
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(c => !c.cancelled && c.owner == (object)owner && c.method == method);
         }
 
         static void RunInvokes()
@@ -706,7 +695,7 @@ namespace UnityEngine
                 behaviours.Remove(b);
                 if (b is MonoBehaviour mb)
                 {
-                    StopCoroutines(mb, null);
+                    StopCoroutines(mb);
                     CancelInvoke(mb, null);
                 }
             }
@@ -850,7 +839,6 @@ namespace UnityEngine
         {
             GameObject copy = new GameObject(source.name);
             copy.tag = source.tag;
-            copy.layer = source.layer;
             copy.selfActive = source.selfActive;
             if (source.tr is RectTransform)
             {
