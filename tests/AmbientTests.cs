@@ -286,6 +286,11 @@ public class AmbientTests
             onEnable.gameObject.SetActive(true);
             Assert.Equal(2, enabled);
             Assert.Equal(1, disabled);
+
+            GameObject blob = Flegma_Controller.instance.ListOfFlegm[0];
+            blob.SetActive(true);
+            Assert.True(blob.GetComponent<AudioSource>().isPlaying);
+            Assert.InRange(blob.GetComponent<Animator>().speed, 0.5f, 1f);
         }
     }
 }

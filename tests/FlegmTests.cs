@@ -94,6 +94,25 @@ public class FlegmTests
     }
 
     [Fact]
+    public void ContaminatedHandsTrembleAndDropWhatTheyHold()
+    {
+        using (Play play = new Play())
+        {
+            play.NewGame();
+            GameObject gear = GameObject.Find("small_gear");
+            GameObject umbrella = GameObject.Find("Umbrella");
+            play.PickUp(umbrella);
+            play.PickUp(gear);
+            Flegma_Controller.instance.AddFlegm(3f);
+
+            Assert.True(play.Host.RunUntil(() => gear.transform.parent == Objects_Database.Instance.transform, 300f, 0.1f));
+            Assert.Equal(1f, Canvas_Director.instance.ConditionTips.alpha);
+            Assert.True(Canvas_Director.instance.Hands.gameObject.activeSelf);
+            Assert.Equal(Robot.HandHolderLeft, umbrella.transform.parent);
+        }
+    }
+
+    [Fact]
     public void HazardsSpikesAndLongFallsKill()
     {
         using (Play play = new Play())
