@@ -14,16 +14,6 @@ public class AmbientTests
         return block.values.TryGetValue(property, out object v) && v is float f ? f : float.NaN;
     }
 
-    static T With<T>(string name) where T : Component
-    {
-        GameObject go = Scenes.Make(name);
-        go.AddComponent<MeshRenderer>();
-        go.AddComponent<BoxCollider>().isTrigger = true;
-        go.AddComponent<Animator>();
-        go.AddComponent<AudioSource>();
-        return go.AddComponent<T>();
-    }
-
     [Fact]
     public void MaterialValuesPingPongScrollAndGlow()
     {
@@ -36,10 +26,10 @@ public class AmbientTests
             ChangeEmissionColor glow = null;
             play.Host.Build(() =>
             {
-                moss = With<AnimatedMoss>("Animated Moss");
-                parallax = With<Moss>("Moss");
-                scroll = With<NormalMapChanger>("Slime");
-                glow = With<ChangeEmissionColor>("Glow");
+                moss = Play.Part<AnimatedMoss>("Animated Moss");
+                parallax = Play.Part<Moss>("Moss");
+                scroll = Play.Part<NormalMapChanger>("Slime");
+                glow = Play.Part<ChangeEmissionColor>("Glow");
                 glow.ColorOfEmission = Color.red;
                 glow.EmissionPower = 2f;
             });
@@ -95,17 +85,17 @@ public class AmbientTests
                 sparks.gameObject.AddComponent<Particle_Diactivator>().Time = 1f;
                 hider = Scenes.Make("Hider").AddComponent<Objects_Diactivator>();
                 hider.ListOfObjects.Add(Scenes.Make("Lamp").AddComponent<MeshRenderer>());
-                pipe = With<Organic_Pipe>("Pipe");
+                pipe = Play.Part<Organic_Pipe>("Pipe");
                 pipe.Trigger_Name = "Squeeze";
                 pipe.Bool_Name = "";
                 pipe.FromStart = true;
                 pipe.AudioSteamFX = ScriptableObject.CreateInstance<AudioFX>();
                 pipe.AudioSteamFX.Audio_clip = new[] { new AudioClip() };
                 steam = Scenes.Make("Steam", pipe.transform).AddComponent<ParticleSystem>();
-                special = With<SpecialLightOptimization>("Special Light Zone").gameObject;
+                special = Play.Part<SpecialLightOptimization>("Special Light Zone").gameObject;
                 special.GetComponent<SpecialLightOptimization>().OnEnter.AddListener(() => entered++);
                 special.GetComponent<SpecialLightOptimization>().OnExit.AddListener(() => exited++);
-                lightZone = With<TriggerLightOptimization>("Light Zone").gameObject;
+                lightZone = Play.Part<TriggerLightOptimization>("Light Zone").gameObject;
                 lightZone.GetComponent<TriggerLightOptimization>().EnterLightManager.AddListener(() => entered++);
                 lightZone.GetComponent<TriggerLightOptimization>().ExitLightManager.AddListener(() => exited++);
             });
@@ -158,7 +148,7 @@ public class AmbientTests
                 Random_Scale_And_Rot random = Scenes.Make("Random Rock").AddComponent<Random_Scale_And_Rot>();
                 random.MinMaxScale = new Vector2(2f, 3f);
                 scaled = random.transform;
-                With<RandomAnimationStart>("Random Anim").ClipName = "Idle";
+                Play.Part<RandomAnimationStart>("Random Anim").ClipName = "Idle";
                 LocalRotationManager spin = Scenes.Make("Spinner").AddComponent<LocalRotationManager>();
                 spin.Axis = Vector3.up;
                 spin.Speed = 90f;
@@ -227,17 +217,17 @@ public class AmbientTests
             int fired = 0, enabled = 0, disabled = 0, animationEvents = 0;
             play.Host.Build(() =>
             {
-                grass = With<Grass>("Grass");
-                girl = With<FlegmaGirl>("Flegma Girl");
-                music = With<AudioZone>("Music Zone");
+                grass = Play.Part<Grass>("Grass");
+                girl = Play.Part<FlegmaGirl>("Flegma Girl");
+                music = Play.Part<AudioZone>("Music Zone");
                 music.MaxVolume = 0.6f;
                 music.GetComponent<AudioSource>().volume = 0f;
-                snail = With<SnailTipper>("Snail");
-                forward = With<UniversalTriggerEvent>("One Way");
+                snail = Play.Part<SnailTipper>("Snail");
+                forward = Play.Part<UniversalTriggerEvent>("One Way");
                 forward.TagToCheck = "Player";
                 forward.ForwardDirection = true;
                 forward.OnTriggerEvent.AddListener(() => fired++);
-                animatorEvent = With<UniversalAnimatorEvent>("Animated Door");
+                animatorEvent = Play.Part<UniversalAnimatorEvent>("Animated Door");
                 animatorEvent.BoolAnimName = "Open";
                 animatorEvent.OnAnimationEvent.AddListener(() => animationEvents++);
                 animatorEvent.OnAnimationEvent1.AddListener(() => animationEvents += 10);

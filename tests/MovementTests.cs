@@ -120,6 +120,13 @@ public class MovementTests
             play.Host.Exit(Robot.gameObject, metal);
             steps.PlayStepL();
             Assert.Same(steps.DefaultStepsSound.Audio_clip[0], left.clip);
+            play.Host.Collide(Robot.gameObject, metal);
+            play.Host.Run(0.05f);
+            steps.PlayStepL();
+            Assert.Same(clank.Audio_clip[0], left.clip);
+            play.Host.Separate(Robot.gameObject, metal);
+            steps.PlayStepL();
+            Assert.Same(steps.DefaultStepsSound.Audio_clip[0], left.clip);
         }
     }
 }

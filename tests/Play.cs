@@ -74,6 +74,18 @@ public sealed class Play : IDisposable
         Host.Exit(Robot, place);
     }
 
+    /// <summary>A scripted part as a scene holds one: trigger, sound, animator, renderer.</summary>
+    public static T Part<T>(string name, Vector3 position = default(Vector3)) where T : Component
+    {
+        GameObject part = Scenes.Make(name);
+        part.transform.position = position;
+        part.AddComponent<BoxCollider>().isTrigger = true;
+        part.AddComponent<AudioSource>();
+        part.AddComponent<Animator>();
+        part.AddComponent<MeshRenderer>();
+        return part.AddComponent<T>();
+    }
+
     /// <summary>A trigger zone with the given script, as a scene holds one, with a child at index 0.</summary>
     public GameObject Zone<T>(string name, string tag = "Untagged") where T : Component
     {

@@ -5,18 +5,6 @@ using Xunit;
 /// <summary>Job 9: switches and machines.</summary>
 public class SwitchTests
 {
-    /// <summary>A switchable object as a scene holds one: trigger, sound, animator, renderer.</summary>
-    static T Part<T>(string name, Vector3 position) where T : Component
-    {
-        GameObject part = Scenes.Make(name);
-        part.transform.position = position;
-        part.AddComponent<BoxCollider>().isTrigger = true;
-        part.AddComponent<AudioSource>();
-        part.AddComponent<Animator>();
-        part.AddComponent<MeshRenderer>();
-        return part.AddComponent<T>();
-    }
-
     [Fact]
     public void SwitchesToggleDoorsButtonsPassOnAndKarmaCountsOncePerID()
     {
@@ -31,16 +19,16 @@ public class SwitchTests
             ElectroIndicator indicator = null;
             play.Host.Build(() =>
             {
-                door = Part<SwitcherDoor>("Door", Vector3.zero);
-                button = Part<ButtonObject>("Button", Vector3.zero);
+                door = Play.Part<SwitcherDoor>("Door");
+                button = Play.Part<ButtonObject>("Button");
                 button.ConnectedObject = door;
-                clock = Part<AlarmClock>("Clock", Vector3.zero);
+                clock = Play.Part<AlarmClock>("Clock");
                 clock.gameObject.AddComponent<Carma_Police>().ID = "Clock1";
-                clockButton = Part<ButtonObject>("Clock Button", Vector3.zero);
+                clockButton = Play.Part<ButtonObject>("Clock Button");
                 clockButton.ConnectedObject = clock;
-                carousel = Part<Carousel_SwitcherEvent>("Carousel", Vector3.zero);
+                carousel = Play.Part<Carousel_SwitcherEvent>("Carousel");
                 carousel.gameObject.AddComponent<Carma_Police>().ID = "Carousel1";
-                indicator = Part<ElectroIndicator>("Indicator", Vector3.zero);
+                indicator = Play.Part<ElectroIndicator>("Indicator");
                 indicator.gameObject.AddComponent<ChangeEmissionColor>();
             });
             play.Host.Frame();
@@ -79,13 +67,13 @@ public class SwitchTests
             LiftEvent lift = null, gated = null;
             play.Host.Build(() =>
             {
-                lift = Part<LiftEvent>("Lift", Vector3.zero);
+                lift = Play.Part<LiftEvent>("Lift");
                 lift.Speed = 5f;
                 lift.BotPos = Scenes.Make("Bottom").transform;
                 lift.TopPos = Scenes.Make("Top").transform;
                 lift.TopPos.position = new Vector3(0f, 5f, 0f);
                 lift.gameObject.AddComponent<Lift_Switcher>();
-                gated = Part<LiftEvent>("Gated Lift", Vector3.zero);
+                gated = Play.Part<LiftEvent>("Gated Lift");
                 gated.Speed = 5f;
                 gated.TopPos = lift.TopPos;
                 gated.BotPos = lift.BotPos;
@@ -125,17 +113,17 @@ public class SwitchTests
             ChangeEmissionColor cablePart = null;
             play.Host.Build(() =>
             {
-                aggregator = Part<Electro_Aggregator>("Aggregator", Vector3.zero);
-                aggregator.Indicator = Part<ElectroIndicator>("Aggregator Light", Vector3.zero);
+                aggregator = Play.Part<Electro_Aggregator>("Aggregator");
+                aggregator.Indicator = Play.Part<ElectroIndicator>("Aggregator Light");
                 aggregator.Indicator.gameObject.AddComponent<ChangeEmissionColor>();
                 aggregator.CableContainer = Scenes.Make("Cable").AddComponent<PowerCable>();
                 cablePart = Scenes.Make("Cable Part", aggregator.CableContainer.transform).AddComponent<ChangeEmissionColor>();
                 cablePart.gameObject.AddComponent<MeshRenderer>();
-                questDoor = Part<Door_Event>("Quest Door", Vector3.zero);
+                questDoor = Play.Part<Door_Event>("Quest Door");
                 questDoor.Node_Object = quest;
-                chargeDoor = Part<Door_Event>("Charge Door", Vector3.zero);
+                chargeDoor = Play.Part<Door_Event>("Charge Door");
                 chargeDoor.ElectroSource = new[] { aggregator };
-                bothDoor = Part<Door_Event>("Both Door", Vector3.zero);
+                bothDoor = Play.Part<Door_Event>("Both Door");
                 bothDoor.Node_Object = quest;
                 bothDoor.ElectroSource = new[] { aggregator };
                 bothDoor.QuestAndElectro = true;
@@ -195,14 +183,14 @@ public class SwitchTests
                 train = car.AddComponent<Train>();
                 train.CurrentTarget = stops[1];
                 train.TrainItself = Scenes.Make("Car", car.transform).transform;
-                left = Part<TrainButton>("Left Button", stops[1].position);
+                left = Play.Part<TrainButton>("Left Button", stops[1].position);
                 left.transform.SetParent(car.transform);
                 left.Left = true;
-                right = Part<TrainButton>("Right Button", stops[1].position);
+                right = Play.Part<TrainButton>("Right Button", stops[1].position);
                 right.transform.SetParent(car.transform);
                 left.Sign = right.OtherSign = Scenes.Make("Left Sign").AddComponent<ChangeEmissionColor>();
                 right.Sign = left.OtherSign = Scenes.Make("Right Sign").AddComponent<ChangeEmissionColor>();
-                lever = Part<Monorail_Lever>("Lever", Vector3.zero);
+                lever = Play.Part<Monorail_Lever>("Lever");
                 lever.Train = train;
                 lever.ThisPoint = stops[2];
             });
@@ -236,17 +224,17 @@ public class SwitchTests
             Lootable_Object loot = null;
             play.Host.Build(() =>
             {
-                bus = Part<Bus>("Bus", Vector3.zero);
+                bus = Play.Part<Bus>("Bus");
                 bus.gameObject.AddComponent<Particles_Director>().ParticlesContainer = bus.transform;
                 bus.TopPos = Scenes.Make("Bus Top").transform;
                 bus.TopPos.position = new Vector3(0f, 3f, 0f);
                 bus.Speed = 5f;
                 bus.gameObject.SetActive(false);
-                portal = Part<Flegmaportal_Activation>("Portal", Vector3.zero);
+                portal = Play.Part<Flegmaportal_Activation>("Portal");
                 portal.SceneLoaderCollider = Scenes.Make("Portal Loader").AddComponent<BoxCollider>();
-                transition = Part<TransitionActivator>("Transition Door", Vector3.zero);
+                transition = Play.Part<TransitionActivator>("Transition Door");
                 transition.Transition = Scenes.Make("Transition");
-                loot = Part<Lootable_Object>("Dead Robot", Vector3.zero);
+                loot = Play.Part<Lootable_Object>("Dead Robot");
                 loot.ID = "DeadRobot1";
                 loot.gameObject.AddComponent<SphereCollider>();
                 loot.gameObject.AddComponent<LensFlare>();
