@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Player trigger that records progress, saves, and leaves through a fade, then loads Outro or
-/// InterloadingScene.
+/// InterLoadingScene.
 /// </summary>
 public class Scene_Loader : MonoBehaviour {
 
@@ -107,7 +107,7 @@ public class Scene_Loader : MonoBehaviour {
         }
         else
         {
-            SceneManager.LoadScene("InterloadingScene");
+            SceneManager.LoadScene("InterLoadingScene");
         }
 
         

@@ -133,7 +133,7 @@ public class CreatureTests
             Assert.True(play.Host.RunUntil(() => spider.InAttackPhase, 20f));
             Assert.Equal(25f, spider.GetComponent<NavMeshAgent>().speed);
 
-            play.Host.Enter(Play.Robot.GetComponent<Player_Movement>().Electro_Charge.gameObject, spider.gameObject);
+            play.Charge(spider.gameObject);
             Assert.False(spider.InAttackPhase);
             Assert.Contains("Dmg", spider.GetComponent<Animator>().triggers);
             Assert.Equal(new Vector3(0f, 1f, 20f), spider.GetComponent<NavMeshAgent>().destination);

@@ -104,7 +104,7 @@ public class LabyrinthTests
             GameObject razor = tv.Channels.GetChild(0).gameObject;
 
             Assert.True(play.Host.RunUntil(() => razor.activeSelf, 8f));
-            play.Host.Enter(Play.Robot.GetComponent<Player_Movement>().Electro_Charge.gameObject, tv.gameObject);
+            play.Charge(tv.gameObject);
 
             Assert.Equal(1f, Time.timeScale);
             Assert.Null(Play.Robot.transform.parent);

@@ -24,6 +24,7 @@ public class NutTests
             Vector3 start = nut.transform.position;
 
             Touch(play, nut);
+            Touch(play, nut);
             Assert.Equal(1, GameData_Saver.Instance.LocalProgressData.Coins_Amount);
             Assert.Equal("1", Robot.GetComponentInChildren<InfoPanel>().CoindsCounter.text);
             play.Host.Run(0.5f);

@@ -74,6 +74,13 @@ public sealed class Play : IDisposable
         Host.Exit(Robot, place);
     }
 
+    /// <summary>Launches the robot's charge, as its ability does, and touches the target with it.</summary>
+    public void Charge(GameObject target)
+    {
+        Player_Movement.instance.UseActiveAbility();
+        Host.Enter(Player_Movement.instance.Electro_Charge.gameObject, target);
+    }
+
     /// <summary>A scripted part as a scene holds one: trigger, sound, animator, renderer.</summary>
     public static T Part<T>(string name, Vector3 position = default(Vector3)) where T : Component
     {

@@ -84,7 +84,7 @@ public class QuestTests
             play.Host.Enter(gear, quest.gameObject);
             Assert.True(quest.Activated);
 
-            play.Host.Enter(Robot.Electro_Charge.gameObject, quest.gameObject);
+            play.Charge(quest.gameObject);
             Assert.False(quest.Activated);
             Assert.Equal(Objects_Database.Instance.transform, gear.transform.parent);
             Assert.True(quest.Objects_Need[0].GhostOfObject.GetComponent<MeshRenderer>().enabled);

@@ -140,7 +140,7 @@ public class SwitchTests
             };
 
             Assert.False(opens(chargeDoor));
-            play.Host.Enter(Play.Robot.GetComponent<Player_Movement>().Electro_Charge.gameObject, aggregator.gameObject);
+            play.Charge(aggregator.gameObject);
             Assert.True(aggregator.Charged);
             Assert.True(aggregator.GetComponent<Animator>().GetBool("Enable"));
             Assert.True(aggregator.Indicator.Activated);

@@ -34,6 +34,9 @@ public class TextTests
             play.Host.Frame();
             Assert.Equal(0f, panel.GetComponent<CanvasGroup>().alpha);
             Assert.True(Player_Movement.UserInput);
+            play.Host.Exit(Play.Robot, trigger);
+            play.Host.Enter(Play.Robot, trigger);
+            Assert.Equal(0f, panel.GetComponent<CanvasGroup>().alpha);
 
             panel.SetText(MonoSingleton<LocalizationService>.Instance.GetTextByKey("missing_key"));
             Assert.Equal("missing_key", text.text);

@@ -424,8 +424,13 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Nothing is sent, to either side, while a collider is off or its object inactive.</summary>
         internal static void Touch(Collider a, Collider b, string message, bool collision)
         {
+            if (!a.enabled || !b.enabled || !a.gameObject.Live || !b.gameObject.Live)
+            {
+                return;
+            }
             Send(a.gameObject, message, collision ? (object)new Collision(b) : b);
             Send(b.gameObject, message, collision ? (object)new Collision(a) : a);
         }
@@ -716,7 +721,7 @@ namespace UnityEngine
 
         internal static int IndexOf(string name)
         {
-            return buildList.FindIndex(s => s.Key == name);
+            return buildList.FindIndex(s => string.Equals(s.Key, name, StringComparison.OrdinalIgnoreCase));
         }
 
         internal static AsyncOperation RequestLoad(int index, string name, LoadSceneMode mode, bool async)
