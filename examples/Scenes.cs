@@ -300,7 +300,7 @@ public class Scenes
         mainCamera.AddComponent<Camera_Settings_Getter>();
 
         GameObject rig = Make("CameraRig", null, "Camera");
-        rig.AddComponent<Rigidbody>();
+        rig.AddComponent<Rigidbody>().useGravity = false;
         rig.AddComponent<Animator>();
         rig.AddComponent<FreeLookCam>();
         rig.AddComponent<ProtectCameraFromWallClip>();
@@ -525,6 +525,8 @@ public class Scenes
         GameObject robot = Make("Robot", null, "Player");
         Transform r = robot.transform;
         robot.transform.position = new Vector3(0f, 1f, 0f);
+        // The model's scale: its standing capsule, as Player_Movement sets it, reaches from the feet (1 below) up.
+        robot.transform.localScale = Vector3.one / 4.42f;
         robot.AddComponent<Rigidbody>();
         CapsuleCollider body = robot.AddComponent<CapsuleCollider>();
         body.center = new Vector3(0f, -1.17f, 0f);
@@ -556,13 +558,13 @@ public class Scenes
         player.HandHolderRight = Make("Hand Right", r).transform;
         Make("Grip", player.HandHolderRight);
         player.CeilingCaster = Make("Ceiling Caster", r).transform;
-        player.CeilingCaster.localPosition = new Vector3(0f, 1.325f, 0f);
+        player.CeilingCaster.position = new Vector3(0f, 2.325f, 0f);
         player.MainCastPos = Make("Main Cast", r).transform;
-        player.MainCastPos.localPosition = new Vector3(0f, 0.5f, 0f);
+        player.MainCastPos.position = new Vector3(0f, 1.5f, 0f);
         player.LegPositionLeft = Make("Leg Left", r).transform;
-        player.LegPositionLeft.localPosition = new Vector3(-0.5f, 0.5f, 0f);
+        player.LegPositionLeft.position = new Vector3(-0.5f, 1.5f, 0f);
         player.LegPositionRight = Make("Leg Right", r).transform;
-        player.LegPositionRight.localPosition = new Vector3(0.5f, 0.5f, 0f);
+        player.LegPositionRight.position = new Vector3(0.5f, 1.5f, 0f);
         player.TransCam = Make<CinemachineVirtualCamera>("Transition Camera", r);
         player.LabyrinthLoader = LabyrinthLoaderPrefab;
         player.OutOfLabyrinthLoader = OutOfLabyrinthLoaderPrefab;

@@ -44,14 +44,17 @@ public class MovementTests
             play.NewGame();
             play.Host.Tap("Jump");
             play.Host.Frame();
-            Assert.Equal(10f, Robot.GetComponent<Rigidbody>().velocity.y);
             Assert.True(Robot.GetComponentInChildren<Animator>().GetBool("JumpB"));
+            Assert.True(play.Host.RunUntil(() => Robot.transform.position.y > 5f, 1f));
+            Assert.True(play.Host.RunUntil(() => Robot.transform.position.y < 1.001f, 3f));
+            Robot.transform.position = new Vector3(200f, 1f, 0f);
+            play.Host.Frame();
+            Assert.Equal(4f, Robot.speed);
 
-            Robot.GetComponent<Rigidbody>().velocity = Vector3.zero;
             Robot.transform.position = new Vector3(0f, 10f, 0f);
             play.Host.Tap("Jump");
             play.Host.Frame();
-            Assert.Equal(0f, Robot.GetComponent<Rigidbody>().velocity.y);
+            Assert.True(Robot.GetComponent<Rigidbody>().velocity.y < 0f);
             Robot.transform.position = new Vector3(0f, 1f, 0f);
 
             GameObject crawl = play.Zone<CrawlSpace>("Crawl Space");

@@ -1,6 +1,7 @@
-// Stand-in for UnityEngine's built-in components: physics bodies and colliders (with ray and sphere
-// casts against collider bounds), Animator, audio, lights, renderers, materials, particles, cameras
-// and canvases. Where nothing depends on real rendering or sound they keep the state scripts set.
+// Stand-in for UnityEngine's built-in components: physics bodies (gravity, rest on the collider
+// below) and colliders (with ray and sphere casts against collider bounds), Animator, audio, lights,
+// renderers, materials, particles, cameras and canvases. Where nothing depends on real rendering or
+// sound they keep the state scripts set.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -119,6 +120,40 @@ namespace UnityEngine
         public static bool SphereCast(Ray ray, float radius, float maxDistance)
         {
             return Cast(ray, radius, maxDistance);
+        }
+
+        /// <summary>A fixed step for each non-kinematic body: gravity, the move by velocity, and rest on the first
+        /// enabled non-trigger collider below its middle. Bodies don't touch each other; no friction or rotation.</summary>
+        internal static void Simulate(float dt)
+        {
+            GameObject[] live = World.Objects().Where(o => o.Live).ToArray();
+            Rigidbody[] bodies = live.SelectMany(o => o.components.OfType<Rigidbody>()).Where(r => !r.isKinematic).ToArray();
+            if (bodies.Length == 0)
+            {
+                return;
+            }
+            Vector3[][] floors = live.SelectMany(o => o.components.OfType<Collider>())
+                .Where(c => c.enabled && !c.isTrigger && c.GetComponentInParent<Rigidbody>() == null).Select(c => c.Bounds()).ToArray();
+            foreach (Rigidbody body in bodies)
+            {
+                if (body.useGravity)
+                {
+                    body.velocity += new Vector3(0f, -9.81f, 0f) * dt;
+                }
+                Vector3 p = body.transform.position;
+                Vector3[][] own = body.go.components.OfType<Collider>().Where(c => c.enabled && !c.isTrigger).Select(c => c.Bounds()).ToArray();
+                float bottom = own.Length == 0 ? p.y : own.Min(b => b[0].y);
+                float middle = own.Length == 0 ? p.y : (bottom + own.Max(b => b[1].y)) / 2f;
+                float floor = floors.Where(b => b[1].y <= middle && p.x >= b[0].x && p.x <= b[1].x && p.z >= b[0].z && p.z <= b[1].z)
+                    .Select(b => b[1].y).DefaultIfEmpty(float.NegativeInfinity).Max();
+                Vector3 move = body.velocity * dt;
+                if (body.velocity.y <= 0f && bottom + move.y <= floor)
+                {
+                    move.y = floor - bottom;
+                    body.velocity.y = 0f;
+                }
+                body.transform.position = p + move;
+            }
         }
 
         public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true)

@@ -350,6 +350,7 @@ namespace UnityEngine
                 float frameDelta = Time.deltaTime;
                 Time.deltaTime = Time.fixedDeltaTime;
                 Dispatch("FixedUpdate");
+                Physics.Simulate(Time.fixedDeltaTime);
                 Contacts("OnTriggerStay", "OnCollisionStay");
                 Time.deltaTime = frameDelta;
                 RunStarts();
