@@ -182,7 +182,6 @@ public class LabyrinthTests
         using (Play play = new Play())
         {
             play.NewGame();
-            Data.Robot_Flegm = 1f;
             TV_Creature creature = null;
             play.Host.Build(() =>
             {

@@ -332,9 +332,9 @@ namespace UnityEngine
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
-            if (!(repeatRate > 0f) || float.IsInfinity(repeatRate))
+            if (!(repeatRate > 0.00001f))
             {
-                Debug.LogError("Invoke repeat rate has to be larger than 0.00001F");
+                Debug.LogError("InvokeRepeating of " + name + "." + methodName + " refused: a repeat rate of " + repeatRate + " would never let the frame end");
                 return;
             }
             World.Invoke(this, methodName, time, repeatRate);
