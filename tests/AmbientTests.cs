@@ -63,8 +63,8 @@ public class AmbientTests
         using (Play play = new Play())
         {
             play.NewGame();
-            Light blinker = null, far = null;
-            ParticleSystem puff = null, sparks = null, steam = null;
+            Light blinker = null, far = null, seenLight = null;
+            ParticleSystem seenPuff = null, puff = null, sparks = null, steam = null;
             Objects_Diactivator hider = null;
             Organic_Pipe pipe = null;
             int entered = 0, exited = 0;
@@ -78,6 +78,11 @@ public class AmbientTests
                 far = Scenes.Make("Far Light").AddComponent<Light>();
                 far.transform.position = new Vector3(0f, 0f, 200f);
                 far.gameObject.AddComponent<Effect_Optimizer>();
+                far.gameObject.AddComponent<LightAdvancedOptimizer>();
+                seenLight = Scenes.Make("Near Light").AddComponent<Light>();
+                seenLight.gameObject.AddComponent<LightAdvancedOptimizer>();
+                seenPuff = Scenes.Make("Seen Puff").AddComponent<ParticleSystem>();
+                seenPuff.gameObject.AddComponent<Effect_Optimizer>();
                 Particles_Director director = Scenes.Make("Particles").AddComponent<Particles_Director>();
                 director.ParticlesContainer = director.transform;
                 puff = Scenes.Make("Puff", director.transform).AddComponent<ParticleSystem>();
@@ -114,6 +119,16 @@ public class AmbientTests
             Assert.Contains(0f, intensities);
             Assert.Contains(intensities, v => v >= 2f);
             Assert.False(far.enabled);
+            play.Host.Seen(far.gameObject, true);
+            Assert.True(far.enabled);
+            play.Host.Seen(far.gameObject, false);
+            play.Host.Seen(seenLight.gameObject, false);
+            Assert.False(far.enabled);
+            Assert.True(seenLight.enabled);
+            play.Host.Seen(seenPuff.gameObject, false);
+            Assert.False(seenPuff.emission.enabled);
+            play.Host.Seen(seenPuff.gameObject, true);
+            Assert.True(seenPuff.emission.enabled);
             Assert.False(sparks.emission.enabled);
             Assert.True(sparks.gameObject.activeSelf);
             play.Host.Run(4.5f);

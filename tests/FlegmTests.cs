@@ -38,6 +38,9 @@ public class FlegmTests
             play.Host.Run(5f);
             play.Host.Exit(Robot.gameObject, healer);
             Assert.Equal(0f, Flegm);
+            play.Host.ParticlesHit(Scenes.Make("Flegm Spray"), Robot.gameObject);
+            Assert.Equal(1f, Flegm);
+            play.Host.Run(1.05f);
 
             GameData_Saver.Instance.LocalProgressData.Robot_Flegm = 7f;
             Flegma_Controller.instance.DetermineRobot_Condition();

@@ -1,5 +1,5 @@
 // The host side of the stand-in: what the Unity player itself does. It registers the build list,
-// builds and loads scenes, runs frames, feeds input and reports contacts. The example and the tests
+// builds and loads scenes, runs frames, feeds input and reports contacts, visibility and particle hits. The example and the tests
 // drive the game through it.
 using System;
 using System.Collections.Generic;
@@ -161,7 +161,14 @@ namespace UnityEngine
                     return false;
                 }
             }
-            button.onClick.Invoke();
+            try
+            {
+                button.onClick.Invoke();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);   // as the event system does: logged, and the program goes on
+            }
             return true;
         }
 
@@ -191,6 +198,18 @@ namespace UnityEngine
             Collider[] pair = Pair(a, b);
             World.collisions.RemoveAll(p => Same(p, pair));
             World.Touch(pair[0], pair[1], "OnCollisionExit", true);
+        }
+
+        /// <summary>What the renderer tells: the object came into some camera's view, or left them all.</summary>
+        public void Seen(GameObject go, bool visible)
+        {
+            World.Send(go, visible ? "OnBecameVisible" : "OnBecameInvisible", null);
+        }
+
+        /// <summary>What a particle system tells: its particles hit the object.</summary>
+        public void ParticlesHit(GameObject particles, GameObject hit)
+        {
+            World.Send(hit, "OnParticleCollision", particles);
         }
 
         static Collider[] Pair(GameObject a, GameObject b)
