@@ -24,6 +24,11 @@ public class AchievementTests
             unlock.Unlock();
             play.Host.Run(0.5f);
             Assert.Single(SteamUserStats.achieved, a => a == "ACH_LONY");
+
+            play.Restart();
+            Achievments.instance.Lony = 1;
+            play.Host.Run(0.5f);
+            Assert.DoesNotContain("StoreStats - success", play.Host.Log);
         }
     }
 

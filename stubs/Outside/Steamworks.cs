@@ -1,15 +1,15 @@
 // Stand-in for Steamworks.NET and its SteamManager: a running Steam client with a signed-in user.
 // Stats requests and stores answer through the registered callbacks once a frame; the user's
-// achievements are kept for the session.
+// achievements, as Steam keeps them on its side, are stored in the data folder and outlive a restart.
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 namespace Steamworks
 {
     public enum EResult
     {
         k_EResultOK = 1,
-        k_EResultFail = 2,
         k_EResultInvalidParam = 8
     }
 
@@ -109,12 +109,18 @@ namespace Steamworks
             Callback<UserStatsStored_t>.handlers.Clear();
             Callback<UserAchievementStored_t>.handlers.Clear();
             SteamUserStats.achieved.Clear();
+            if (File.Exists(SteamUserStats.FilePath))
+            {
+                SteamUserStats.achieved.AddRange(File.ReadAllLines(SteamUserStats.FilePath));
+            }
         }
     }
 
     public static class SteamUserStats
     {
         internal static readonly List<string> achieved = new List<string>();
+
+        internal static string FilePath { get { return Path.Combine(UnityEngine.Application.persistentDataPath, "SteamAchievements.txt"); } }
 
         public static bool RequestCurrentStats()
         {
@@ -141,6 +147,7 @@ namespace Steamworks
 
         public static bool StoreStats()
         {
+            File.WriteAllLines(FilePath, achieved);
             SteamAPI.Post(new UserStatsStored_t { m_nGameID = SteamUtils.AppId, m_eResult = EResult.k_EResultOK });
             return true;
         }

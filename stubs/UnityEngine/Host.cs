@@ -19,9 +19,9 @@ namespace UnityEngine
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             World.Reset();
-            Steamworks.SteamAPI.Reset();
             Directory.CreateDirectory(dataPath);
             Application.persistentDataPath = dataPath;
+            Steamworks.SteamAPI.Reset();
             PlayerPrefs.Load();
             Random.InitState(seed);
             Cursor.visible = true;
