@@ -86,6 +86,8 @@ public class SettingsTests
             Assert.Equal(1, PlayerPrefs.GetInt("Invert"));
             Assert.Equal(3f, PlayerPrefs.GetFloat("CamSpeed"));
             Assert.False(PlayerPrefs.HasKey("Nut0"));
+            play.Texts("English", "hello=Hello");
+            Assert.Equal("Hello", MonoSingleton<LocalizationService>.Instance.GetTextByKey("hello"));
 
             PlayerPrefs.SetInt("VolumetricLight", 1);
             new GameObject("Old Menu").AddComponent<Main_Menu>().ClearData();

@@ -1,6 +1,6 @@
 // Stand-in for the LocalizationService asset and its MonoSingleton<T> base: the language is kept in
-// PlayerPrefs under "localization", and texts are read from the resource Localization/<language>,
-// one key=text line per entry.
+// PlayerPrefs under "localization" (English when empty or unknown), and texts are read from the
+// resource Localization/<language>, one key=text line per entry.
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -29,9 +29,16 @@ public sealed class LocalizationService : MonoSingleton<LocalizationService>
     Dictionary<string, string> texts;
     string textsLanguage;
 
+    /// <summary>The languages the asset holds texts for; any other, or none, is English.</summary>
+    static readonly string[] Languages = { "English", "Russian", "German", "Chinese", "French" };
+
     public string Localization
     {
-        get { return PlayerPrefs.GetString("localization", "English"); }
+        get
+        {
+            string language = PlayerPrefs.GetString("localization", "English");
+            return System.Array.IndexOf(Languages, language) >= 0 ? language : "English";
+        }
         set { PlayerPrefs.SetString("localization", value); }
     }
 
