@@ -9,7 +9,6 @@ namespace UnityEngine
 {
     public enum ForceMode
     {
-        Force = 0,
         Impulse = 1
     }
 
@@ -19,12 +18,10 @@ namespace UnityEngine
         public bool isKinematic;
         public bool useGravity = true;
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        /// <summary>An impulse on a body of mass 1: the velocity changes at once.</summary>
+        public void AddForce(Vector3 force, ForceMode mode)
         {
-            if (mode == ForceMode.Impulse)
-            {
-                velocity += force;
-            }
+            velocity += force;
         }
 
         public void MovePosition(Vector3 position)
@@ -392,7 +389,6 @@ namespace UnityEngine
 
     public enum DepthTextureMode
     {
-        None = 0,
         Depth = 1
     }
 

@@ -129,10 +129,6 @@ namespace UnityEngine
         /// <summary>Down in the next frame only.</summary>
         public void Tap(string button) { Input.tapped.Add(button); }
 
-        public void Press(KeyCode key) { Press(key.ToString()); }
-
-        public void Release(KeyCode key) { Release(key.ToString()); }
-
         public void Tap(KeyCode key) { Tap(key.ToString()); }
 
         public void SetAxis(string axis, float value) { Input.axes[axis] = value; }

@@ -103,7 +103,7 @@ namespace UnityEngine.AI
         {
             if (!enabled)
             {
-                Debug.LogError("\"SetDestination\" can only be called on an active agent that has been placed on a NavMesh.");
+                Debug.LogError(name + " gets no destination: its agent is off");
                 return false;
             }
             destination = target;

@@ -42,7 +42,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         Escape,
         Alpha1,
         Alpha2,
@@ -126,9 +125,7 @@ namespace UnityEngine
     public enum ThreadPriority
     {
         Low = 0,
-        BelowNormal = 1,
-        Normal = 2,
-        High = 4
+        BelowNormal = 1
     }
 
     public static class Application
@@ -428,8 +425,7 @@ namespace UnityEngine
     public enum CursorLockMode
     {
         None,
-        Locked,
-        Confined
+        Locked
     }
 
     public static class Cursor

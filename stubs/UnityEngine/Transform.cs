@@ -93,8 +93,6 @@ namespace UnityEngine
 
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 
-        public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
-
         public Vector3 localScale { get { return localScl; } set { localScl = value; } }
 
         public Vector3 lossyScale

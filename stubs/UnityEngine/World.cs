@@ -273,7 +273,7 @@ namespace UnityEngine
         {
             if (FindMethod(b.GetType(), name) == null)
             {
-                Debug.LogError("Trying to call method " + b.GetType().Name + "." + name + " which does not exist.");
+                Debug.LogError(b.GetType().Name + " has no method named " + name + " to call");
                 return null;
             }
             return Call(b, name);
@@ -446,7 +446,7 @@ namespace UnityEngine
             }
             if (!owner.go.Live)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+                Debug.LogError("No coroutine on " + owner.name + ": the object is not active");
                 return null;
             }
             Routine r = new Routine { owner = owner };
@@ -546,7 +546,7 @@ namespace UnityEngine
         {
             if (routine == null)
             {
-                Debug.LogError("StopCoroutine called with a null Coroutine on " + owner.name);
+                Debug.LogError("Nothing to stop on " + owner.name + ": the coroutine handle is null");
                 return;
             }
             routine.routine.done = true;
@@ -712,7 +712,7 @@ namespace UnityEngine
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
             if (go.tr.parent != null)
             {
-                Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+                Debug.LogWarning(go.name + " is not kept across loads: only an object without a parent can be");
                 return;
             }
             go.scene = ddol;
@@ -729,7 +729,7 @@ namespace UnityEngine
         {
             if (index < 0 || index >= buildList.Count)
             {
-                Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+                Debug.LogError("No scene " + name + " in the build list: nothing loads");
                 return null;
             }
             PendingLoad load = new PendingLoad { index = index, mode = mode, op = async ? new AsyncOperation() : null };
@@ -742,7 +742,7 @@ namespace UnityEngine
             SceneData scene = loaded.FirstOrDefault(s => s.name == name);
             if (scene == null)
             {
-                Debug.LogError("Scene to unload is invalid");
+                Debug.LogError("No loaded scene " + name + " to unload");
                 return null;
             }
             PendingLoad load = new PendingLoad { unload = scene, op = new AsyncOperation() };
