@@ -19,7 +19,7 @@ public class ID_CardLock : Quest_Object
 
     protected override void ShowEffectOfDeActivation()
     {
-        base.ShowEffectOfActivation();
+        base.ShowEffectOfDeActivation();
         PowerField.SetActive(true);
         ParticleSystem.EmissionModule LP = LParticle.emission;
         LP.enabled = true;

@@ -104,7 +104,7 @@ public class QuestTests
             Chest_Object chest = null;
             Beetle_Plate plate = null;
             Door_Sensor sensor = null;
-            ID_CardLock cardLock = null;
+            ID_CardLock cardLock = null, refused = null;
             Valve_Gates gates = null;
             Buildable_Stuff build = null;
             GRX_QuestPlace grx = null;
@@ -132,6 +132,10 @@ public class QuestTests
                 cardLock.PowerField = Scenes.Make("Power Field");
                 cardLock.LParticle = Scenes.Make("L Particle").AddComponent<ParticleSystem>();
                 cardLock.RParticle = Scenes.Make("R Particle").AddComponent<ParticleSystem>();
+                refused = Place<ID_CardLock>("Refused Card Lock");
+                refused.Requered_Nuts_Amount = 1;
+                refused.PowerField = Scenes.Make("Refused Power Field");
+                refused.LParticle = refused.RParticle = cardLock.RParticle;
                 gates = Place<Valve_Gates>("Gates");
                 gates.ObjectOfActivation = Scenes.Make("Valve").AddComponent<Animator>();
                 build = Place<Buildable_Stuff>("Build", "lever");
@@ -141,6 +145,11 @@ public class QuestTests
                 grx = Place<GRX_QuestPlace>("GRX");
             });
             play.Host.Frame();
+            int opened = 0;
+            refused.OnActivate.AddListener(() => opened++);
+            play.Use(refused.gameObject);
+            Assert.Equal(0, opened);
+            Assert.True(refused.PowerField.activeSelf);
             foreach (Quest_Object place in new Quest_Object[] { chest, plate, sensor, cardLock, gates, build, grx })
             {
                 play.Use(place.gameObject);
