@@ -32,7 +32,11 @@ public class Gaika_Coin : EventTrigger
     {
         if (Picked == false)
         {
-            PlayerPrefs.SetInt(ID, 0);
+            // A nut stored as taken stays taken; only a pickup of this load is counted.
+            if (PlayerPrefs.GetInt(ID) != 1)
+            {
+                PlayerPrefs.SetInt(ID, 0);
+            }
         }
         else
         {

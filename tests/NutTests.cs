@@ -37,10 +37,15 @@ public class NutTests
             Assert.Equal(1, PlayerPrefs.GetInt("IntroNut0"));
             Assert.Equal(0, PlayerPrefs.GetInt("IntroNut1"));
 
-            play.Restart();
-            play.NewGame();
-            Assert.False(GameObject.Find("NUT_0").GetComponent<Renderer>().enabled);
-            Assert.True(GameObject.Find("NUT_1").GetComponent<Renderer>().enabled);
+            for (int i = 0; i < 2; i++)
+            {
+                play.Restart();
+                play.NewGame();
+                Assert.False(GameObject.Find("NUT_0").GetComponent<Renderer>().enabled);
+                Assert.True(GameObject.Find("NUT_1").GetComponent<Renderer>().enabled);
+                Data_PersistenceChecker.instance.SaveData();
+                Assert.Equal(0, PlayerPrefs.GetInt("NUT_COUNTER"));
+            }
         }
     }
 
