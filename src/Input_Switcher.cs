@@ -30,7 +30,7 @@ public class Input_Switcher : BasicPlayableBehaviour
 	{
 		if (_component != null && EnabledOnEnd) {
 
-		
+			_component.EnableInputPlayer ();
 
 		}
 	}
@@ -50,7 +50,7 @@ public class Input_Switcher : BasicPlayableBehaviour
 	public override void OnBehaviourPause(Playable playable, FrameData info)
 	{
 		if (_component != null && EnabledOnEnd) {
-		
+			_component.EnableInputPlayer ();
 		}
 	}
 

@@ -149,6 +149,7 @@ public class CutsceneTests
             Assert.Equal(PlayState.Paused, director.state);
             Assert.True(Canvas_Director.instance.enabled);
             Assert.True(animator.enabled);
+            Assert.True(Player_Movement.UserInput);
             Assert.Equal(new Vector3(0f, 2f, -5f), camera.localPosition);
         }
     }
