@@ -185,20 +185,19 @@ public class Scenes
         return fx;
     }
 
-    /// <summary>The checker that spawns the progress holder and the object base when they are missing.</summary>
-    void Persistence()
+    /// <summary>The checker that spawns the progress holder and the object base (if it has one) when
+    /// they are missing.</summary>
+    void Persistence(GameObject objectBase)
     {
         Data_PersistenceChecker checker = Make<Data_PersistenceChecker>("Data_PersistenceChecker", null);
         checker.DataSaverObj = SaverPrefab;
-        checker.ObjDatabase = BasePrefab;
+        checker.ObjDatabase = objectBase;
     }
 
-    /// <summary>The menu holds an instance of the object base, which the first launch's reset of the
-    /// progress needs before the checker spawns the progress holder.</summary>
+    /// <summary>The menu keeps no object base: its checker spawns only the progress holder.</summary>
     void MainMenu()
     {
-        Object.Instantiate(BasePrefab);
-        Persistence();
+        Persistence(null);
         Make<Achievments>("Achievments", null);
         Make<Input_Determinant>("Input_Determinant", null);
         Make("EventSystem", null, "EventSystem").AddComponent<EventSystem>();
@@ -276,7 +275,7 @@ public class Scenes
     /// on the ground at its spawn spots, a photo booth and the exit to the next location.</summary>
     void Level(string nextLocation)
     {
-        Persistence();
+        Persistence(BasePrefab);
         Make<Input_Determinant>("Input_Determinant", null);
         Make("EventSystem", null, "EventSystem").AddComponent<EventSystem>();
         Make<Enemies_Director>("Enemies_Director", null);

@@ -153,14 +153,17 @@ public class GameData_Saver : MonoBehaviour
         
     }
     /// <summary>
-    /// Clears all PlayerPrefs and rebuilds the object base before writing the defaults. This needs
-    /// Objects_Database.Instance and Data_PersistenceChecker.instance to be set.
+    /// Clears all PlayerPrefs and, when there is an object base, rebuilds it before writing the
+    /// defaults. This needs Data_PersistenceChecker.instance to be set.
     /// </summary>
     public void SaveDefault()
     {
         PlayerPrefs.DeleteAll();
-        Objects_Database.Instance.SaveDefaultPrefs();
-        Objects_Database.Instance.DestroyThisBase();
+        if (Objects_Database.Instance != null)
+        {
+            Objects_Database.Instance.SaveDefaultPrefs();
+            Objects_Database.Instance.DestroyThisBase();
+        }
         Data_PersistenceChecker.instance.SpawnBase();
         string drivertoJSON = JsonUtility.ToJson(DefaultProgressData);
         string path = Path.Combine(Application.persistentDataPath, "MechanismProgressJSON");

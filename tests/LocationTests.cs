@@ -66,6 +66,12 @@ public class LocationTests
             Assert.Equal(Player_Movement.instance.HandHolderLeft, gear.transform.parent);
             Assert.True(GameObject.Find("big_gear") != null);
             Assert.True(GameObject.Find("Umbrella") == null);
+
+            play.Restart();
+            Assert.True(play.Host.Click("Continue"));
+            Assert.True(play.Host.RunUntil(() => Scene == "Himinn", 3f));
+            play.Host.Run(0.6f);
+            Assert.Equal(Player_Movement.instance.HandHolderLeft, GameObject.Find("small_gear").transform.parent);
         }
     }
 

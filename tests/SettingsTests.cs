@@ -67,7 +67,8 @@ public class SettingsTests
     {
         using (Play play = new Play())
         {
-            play.Restart();
+            GameData_Saver.Instance.LocalProgressData.Location = "Himinn";
+            GameData_Saver.Instance.Save();
             Assert.True(play.Host.Click("Settings"));
             play.Host.Frame();
             Control<Toggle>("SSAO").isOn = false;
@@ -86,6 +87,7 @@ public class SettingsTests
             Assert.Equal(1, PlayerPrefs.GetInt("Invert"));
             Assert.Equal(3f, PlayerPrefs.GetFloat("CamSpeed"));
             Assert.False(PlayerPrefs.HasKey("Nut0"));
+            Assert.Contains("\"Location\":\"Intro\"", System.IO.File.ReadAllText(play.SaveFile));
             play.Texts("English", "hello=Hello");
             Assert.Equal("Hello", MonoSingleton<LocalizationService>.Instance.GetTextByKey("hello"));
 
