@@ -63,6 +63,23 @@ public class SettingsTests
     }
 
     [Fact]
+    public void AResolutionTheDisplayDoesNotListFailsInItsButtonAndTheMenuGoesOn()
+    {
+        using (Play play = new Play())
+        {
+            play.Host.SetScreen(new Resolution { width = 800, height = 600 });
+            play.NewGame();
+            play.Host.Tap("Menu");
+            play.Host.Frame();
+            Assert.True(play.Host.Click("Settings"));
+            Assert.True(play.Host.Click("Apply Resolution"));
+            Assert.Contains(play.Host.Log, line => line.StartsWith("Exception: System.IndexOutOfRangeException"));
+            Assert.True(play.Host.Click("Back"));
+            Assert.Equal(0f, GameObject.Find("Settings Panel").GetComponent<CanvasGroup>().alpha);
+        }
+    }
+
+    [Fact]
     public void ClearDataKeepsTheSettingsItListsAndDropsTheProgress()
     {
         using (Play play = new Play())
