@@ -24,6 +24,10 @@ public class Scenes
     public PostProcessingProfile CameraProfile = ScriptableObject.CreateInstance<PostProcessingProfile>();
     public PostProcessingProfile[] WorldProfiles = { ScriptableObject.CreateInstance<PostProcessingProfile>(), ScriptableObject.CreateInstance<PostProcessingProfile>(), ScriptableObject.CreateInstance<PostProcessingProfile>() };
 
+    /// <summary>Each location's spawn spot at its LabyrinthSpawn marker, where a return from the labyrinth
+    /// comes back.</summary>
+    public const int LabyrinthSpawnSpot = 2;
+
     public Scenes(Host host)
     {
         SaverPrefab = host.Prefab("GameData");
@@ -70,6 +74,7 @@ public class Scenes
         OutOfLabyrinthLoaderPrefab = LoaderPrefab(host, "Out Of Labyrinth Loader", "FromLab");
         OutOfLabyrinthLoaderPrefab.GetComponent<Scene_Loader>().ReturnFromLabyrinth = true;
         OutOfLabyrinthLoaderPrefab.GetComponent<Scene_Loader>().BadReturn = true;
+        OutOfLabyrinthLoaderPrefab.GetComponent<Scene_Loader>().NextSpawnSpot = LabyrinthSpawnSpot;
 
         host.SetScreen(new Resolution { width = 1920, height = 1080 }, new Resolution { width = 1280, height = 720 }, new Resolution { width = 1920, height = 1080 });
         host.AddScene("Main_Menu", MainMenu);
@@ -285,7 +290,9 @@ public class Scenes
         ground.transform.position = new Vector3(0f, -0.5f, 0f);
         ground.AddComponent<BoxCollider>().size = new Vector3(400f, 1f, 400f);
         Make("UICamera", null, "UICamera").AddComponent<Camera>().enabled = false;
-        Make("LabyrinthSpawn", null, "LabyrinthSpawn").AddComponent<LabyrinthSpawn>();
+        Transform labyrinthSpawn = Make("LabyrinthSpawn", null, "LabyrinthSpawn").transform;
+        labyrinthSpawn.position = new Vector3(0f, 1f, 0f);
+        labyrinthSpawn.gameObject.AddComponent<LabyrinthSpawn>();
         GameObject deadZone = Make("Dead Zone", null, "DeadZone");
         deadZone.transform.position = new Vector3(0f, -50f, 0f);
         deadZone.AddComponent<BoxCollider>().isTrigger = true;
@@ -315,7 +322,7 @@ public class Scenes
 
         Spawn_Position spawn = Make<Spawn_Position>("Spawn_Position", null);
         spawn.IndexOfMechanismReload = -1;
-        spawn.Part_According_Spawn = new[] { Make("Spawn 0", spawn.transform).transform, Make("Spawn 1", spawn.transform).transform };
+        spawn.Part_According_Spawn = new[] { Make("Spawn 0", spawn.transform).transform, Make("Spawn 1", spawn.transform).transform, labyrinthSpawn };
         spawn.Part_According_Spawn[0].position = new Vector3(0f, 1f, 0f);
         spawn.Part_According_Spawn[1].position = new Vector3(20f, 1f, 0f);
         spawn.Profiles = WorldProfiles;
@@ -350,6 +357,7 @@ public class Scenes
     {
         Level("FromLab");
         GameObject.Find("Location Exit").GetComponent<Scene_Loader>().ReturnFromLabyrinth = true;
+        GameObject.Find("Location Exit").GetComponent<Scene_Loader>().NextSpawnSpot = LabyrinthSpawnSpot;
         GameObject badExit = Make("Bad Exit");
         badExit.transform.position = new Vector3(-30f, 0f, 0f);
         badExit.AddComponent<BoxCollider>().isTrigger = true;
@@ -357,6 +365,7 @@ public class Scenes
         bad.NextLocationName = "FromLab";
         bad.ReturnFromLabyrinth = true;
         bad.BadReturn = true;
+        bad.NextSpawnSpot = LabyrinthSpawnSpot;
         LabirinthWorld world = GameObject.FindGameObjectWithTag("GameController").AddComponent<LabirinthWorld>();
         world.ReferenceToSphere = Make("Lumen");
         world.ReferenceToSphere.AddComponent<AudioSource>();

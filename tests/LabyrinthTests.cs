@@ -17,6 +17,7 @@ public class LabyrinthTests
         play.Host.Build(() =>
         {
             GameObject body = Scenes.Make("TV");
+            body.transform.position = new Vector3(8f, 0f, 8f);
             body.AddComponent<SphereCollider>().isTrigger = true;
             body.AddComponent<Animator>();
             for (int i = 0; i < 5; i++)
@@ -33,6 +34,7 @@ public class LabyrinthTests
             }
             tv.LabyrinthSpawner = play.Scenes.LabyrinthLoaderPrefab;
             tv.GripHands = Scenes.Make("Hands", body.transform);
+            tv.GripHands.transform.localPosition = Vector3.up;
             tv.GripHands.AddComponent<SphereCollider>().isTrigger = true;
             tv.GripHands.AddComponent<UnlockAchievement>().CurrentAchievment = Achievement.ACH_TV;
             tv.GripHands.AddComponent<TV_Holder>();
@@ -86,6 +88,7 @@ public class LabyrinthTests
             Assert.True(play.Host.RunUntil(() => Scene == "Intro", 6f));
             play.Host.Run(0.1f);
             Assert.Equal(takenAt, GameObject.FindGameObjectWithTag("LabyrinthSpawn").transform.position);
+            Assert.Equal(takenAt, Play.Robot.transform.position);
             Assert.False(Player_Movement.UserInput);
             Assert.Contains("Detrans", Play.Robot.GetComponentInChildren<Animator>().triggers);
             play.Host.Run(1f);
