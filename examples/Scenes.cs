@@ -497,6 +497,7 @@ public class Scenes
         info.AddComponent<AudioSource>();
         Make<Text>("Info Text", info.transform);
         info.AddComponent<InfoAboutPanel>().TipNextObj = Make("Next Tip", info.transform);
+        info.AddComponent<OpenClip>();
 
         GameObject pause = Make("Pause Menu", c);
         CanvasGroup pauseGroup = pause.AddComponent<CanvasGroup>();
@@ -620,5 +621,17 @@ public class Scenes
         GameObject infoCanvas = Make("Info Canvas", r);
         MakeSlider("Hazard", infoCanvas.transform, 0f, 10f);
         infoCanvas.AddComponent<InfoPanel>().CoindsCounter = Make<Text>("Coins", infoCanvas.transform);
+    }
+}
+
+/// <summary>
+/// Stands in for the info panel's Open animation clip, which the project does not hold: the panel
+/// shows (alpha 1) while its Animator's Open is set and hides (alpha 0) once it is cleared.
+/// </summary>
+public class OpenClip : MonoBehaviour
+{
+    void LateUpdate()
+    {
+        GetComponent<CanvasGroup>().alpha = GetComponent<Animator>().GetBool("Open") ? 1f : 0f;
     }
 }

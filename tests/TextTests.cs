@@ -54,7 +54,6 @@ public class TextTests
             sign.GetComponent<InfoAboutObject>().LocalizationID = "info";
             InfoAboutPanel panel = InfoAboutPanel.instance;
             Text text = panel.GetComponentInChildren<Text>();
-            panel.GetComponent<CanvasGroup>().alpha = 1f;
 
             play.Host.Enter(Play.Robot, sign);
             Assert.True(panel.GetComponent<Animator>().GetBool("Open"));
@@ -75,6 +74,7 @@ public class TextTests
             Assert.False(panel.GetComponent<Animator>().GetBool("Open"));
             play.Host.Run(0.2f);
             Assert.Equal("F", text.text);
+            Assert.Equal(0f, panel.GetComponent<CanvasGroup>().alpha);
 
             play.Host.Enter(Play.Robot, sign);
             play.Host.Run(60.1f, 0.1f);
