@@ -36,6 +36,7 @@ public class Scenes
         saver.DefaultProgressData = NewProgress();
         saver.LocalProgressData = NewProgress();
         SaverPrefab.AddComponent<UnlockAchievement>().CurrentAchievment = Achievement.ACH_WORLDHAZARD;
+        SaverPrefab.AddComponent<Achievments>();
 
         BasePrefab = host.Prefab("Objects_Base");
         BasePrefab.tag = "Objects_Base";
@@ -203,7 +204,6 @@ public class Scenes
     void MainMenu()
     {
         Persistence(null);
-        Make<Achievments>("Achievments", null);
         Make<Input_Determinant>("Input_Determinant", null);
         Make("EventSystem", null, "EventSystem").AddComponent<EventSystem>();
 

@@ -56,6 +56,7 @@ public class PauseTests
 
             Assert.Equal("Main_Menu", SceneManager.GetActiveScene().name);
             Assert.True(objectBase == null);
+            Assert.Single(Steamworks.Callback<Steamworks.UserStatsReceived_t>.handlers);
         }
     }
 
