@@ -24,8 +24,8 @@ public class Scenes
     public PostProcessingProfile CameraProfile = ScriptableObject.CreateInstance<PostProcessingProfile>();
     public PostProcessingProfile[] WorldProfiles = { ScriptableObject.CreateInstance<PostProcessingProfile>(), ScriptableObject.CreateInstance<PostProcessingProfile>(), ScriptableObject.CreateInstance<PostProcessingProfile>() };
 
-    /// <summary>Each location's spawn spot at its LabyrinthSpawn marker, where a return from the labyrinth
-    /// comes back.</summary>
+    /// <summary>Each location's spawn spot at its LabyrinthSpawn marker, where a return from the
+    /// labyrinth comes back.</summary>
     public const int LabyrinthSpawnSpot = 2;
 
     public Scenes(Host host)
@@ -534,7 +534,8 @@ public class Scenes
         GameObject robot = Make("Robot", null, "Player");
         Transform r = robot.transform;
         robot.transform.position = new Vector3(0f, 1f, 0f);
-        // The model's scale: its standing capsule, as Player_Movement sets it, reaches from the feet (1 below) up.
+        // The model's scale: its standing capsule, as Player_Movement sets it, reaches down to the feet,
+        // one unit below the robot's position.
         robot.transform.localScale = Vector3.one / 4.42f;
         robot.AddComponent<Rigidbody>();
         CapsuleCollider body = robot.AddComponent<CapsuleCollider>();

@@ -119,8 +119,9 @@ namespace UnityEngine
             return Cast(ray, radius, maxDistance);
         }
 
-        /// <summary>A fixed step for each non-kinematic body: gravity, the move by velocity, and rest on the first
-        /// enabled non-trigger collider below its middle. Bodies don't touch each other; no friction or rotation.</summary>
+        /// <summary>A fixed step for each non-kinematic body: gravity, the move by velocity, and rest on
+        /// the first enabled non-trigger collider below its middle (not a body's). Bodies don't touch each
+        /// other; no friction or rotation.</summary>
         internal static void Simulate(float dt)
         {
             GameObject[] live = World.Objects().Where(o => o.Live).ToArray();

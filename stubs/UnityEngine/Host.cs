@@ -1,6 +1,6 @@
 // The host side of the stand-in: what the Unity player itself does. It registers the build list,
-// builds and loads scenes, runs frames, feeds input and reports contacts, visibility and particle hits. The example and the tests
-// drive the game through it.
+// builds and loads scenes, runs frames, feeds input and reports contacts, visibility and particle
+// hits. The example and the tests drive the game through it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -163,7 +163,8 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                Debug.LogException(e);   // as the event system does: logged, and the program goes on
+                // As the event system does: the exception is logged and the program goes on.
+                Debug.LogException(e);
             }
             return true;
         }
