@@ -33,6 +33,7 @@ public class AI : MonoBehaviour
 
     private bool WaitingOnPoint;
     private GameObject PlayerRobot;
+    private Coroutine AwareDrain;
 
     public float MaxAwareness;
     public float Awareness;
@@ -81,6 +82,8 @@ public class AI : MonoBehaviour
     //Действия в зависимости от состояния
     public void CalculateAction()
     {
+        // A pause at a waypoint ends with the state it was taken in.
+        CancelInvoke(nameof(GoToNextPoint));
         switch (Current_State)
         {
             case AI_State.SLEEP:
@@ -99,8 +102,7 @@ public class AI : MonoBehaviour
                 Chasing();
                 break;
         }
-        // A child DetectionSphere is optional here, but Chasing and Patrolling call it without a
-        // check.
+        // A child DetectionSphere is optional.
         if (GetComponentInChildren<DetectionSphere>() != null)
             GetComponentInChildren<DetectionSphere>().CalculateRadius();
     }
@@ -116,7 +118,9 @@ public class AI : MonoBehaviour
     /// </summary>
     public virtual void AwareCreature()
     {
-        
+        // The drain of an earlier patrol would put the aware enemy to sleep.
+        if (AwareDrain != null)
+            StopCoroutine(AwareDrain);
         Invoke(nameof(Patrolling), AwareTimeCoroutine);
     }
     
@@ -128,13 +132,14 @@ public class AI : MonoBehaviour
     public virtual void Chasing()
     {
         Agent.isStopped = false;
-        GetComponentInChildren<DetectionSphere>().CalculateRadius();
+        if (GetComponentInChildren<DetectionSphere>() != null)
+            GetComponentInChildren<DetectionSphere>().CalculateRadius();
     }
 
     /// <summary>
     /// Drains one awareness point every 2 s after an initial 2 s delay, then puts the enemy to
-    /// sleep. For example, 3 points reach SLEEP after about 8 s. Each Patrolling call starts
-    /// another copy of this.
+    /// sleep. For example, 3 points reach SLEEP after about 8 s. Each Patrolling call starts it
+    /// again in place of the earlier one.
     /// </summary>
     System.Collections.IEnumerator MinusAware()
     {
@@ -213,12 +218,14 @@ public class AI : MonoBehaviour
     //Начать путь
     public virtual void Patrolling()
     {
-        GetComponentInChildren<DetectionSphere>().CalculateRadius();
+        if (GetComponentInChildren<DetectionSphere>() != null)
+            GetComponentInChildren<DetectionSphere>().CalculateRadius();
         Current_State = AI_State.PATROL;
 
         //Начать отнимать Awareness RadiuS
-        
-        StartCoroutine(MinusAware());
+        if (AwareDrain != null)
+            StopCoroutine(AwareDrain);
+        AwareDrain = StartCoroutine(MinusAware());
     }
 
     public virtual void ContinuePatrol()

@@ -44,9 +44,10 @@ public class DetectionSphere : MonoBehaviour
         {
             //Если перестал видеть, то остановится
             
-            if (Intellegence.Current_State == AI_State.SLEEP)
+            if (Intellegence.Current_State == AI_State.AWARE)
             {
                 Intellegence.StopAware();
+                Intellegence.Current_State = AI_State.SLEEP;
             }
 
             CalculateRadius();

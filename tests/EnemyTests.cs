@@ -116,6 +116,24 @@ public class EnemyTests
             Assert.Equal(AI_State.CHASE, ai.Current_State);
             Assert.True(play.Host.RunUntil(() => ai.Current_State == AI_State.SLEEP, 8f));
             Assert.Equal(0f, ai.Awareness);
+
+            ai.Awareness = 1f;
+            ai.Patrolling();
+            ai.Patrolling();
+            Assert.True(play.Host.RunUntil(() => agent.isStopped, 3f));
+            ai.Current_State = AI_State.SLEEP;
+            play.Host.Enter(Play.Robot, sphere);
+            play.Host.Run(3.3f);
+            Assert.True(agent.isStopped);
+            Assert.Equal(AI_State.AWARE, ai.Current_State);
+            play.Host.Exit(Play.Robot, sphere);
+            Assert.Equal(AI_State.SLEEP, ai.Current_State);
+
+            AI blind = null;
+            play.Host.Build(() => blind = Scenes.Make("Blind").AddComponent<NavMeshAgent>().gameObject.AddComponent<AI>());
+            play.Host.Frame();
+            blind.Patrolling();
+            blind.Current_State = AI_State.CHASE;
         }
     }
 
