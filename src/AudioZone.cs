@@ -19,12 +19,17 @@ public class AudioZone : MonoBehaviour {
 
     public void VolumeDownFunc()
     {
-        StartCoroutine(VolumeDown());
+        // One fade at a time: a new request replaces the running one.
+        if (Cora != null)
+            StopCoroutine(Cora);
+        Cora = StartCoroutine(VolumeDown());
     }
 
     public void VolumeUpFunc()
     {
-        StartCoroutine(VolumeUP());
+        if (Cora != null)
+            StopCoroutine(Cora);
+        Cora = StartCoroutine(VolumeUP());
     }
 
 

@@ -17,14 +17,15 @@ public class BigFlegmaBoss : MonoBehaviour
             if(PlayerPrefs.GetInt(CreatureID)==1)
             {
                 gameObject.SetActive(false);
+                return;
             }
         }
         else
         {
             PlayerPrefs.SetInt(CreatureID, 0); 
         }
-        // Subscribed every Start and removed in OnDisable, so a hidden boss never writes its state
-        // back.
+        // Subscribed every Start of a living boss and removed in OnDisable, so a hidden boss never
+        // writes its state back.
         Data_PersistenceChecker.PrefsSaver += SavePrefs;
     }
     private void OnDisable()

@@ -12,14 +12,13 @@ public class Flegmastula : MonoBehaviour
     {
         if(PlayerPrefs.HasKey(ID_ForCreature))
         {
-            // Deactivates itself when saved as dead; since this runs in OnEnable, reactivating it
-            // repeats the check.
+            // Deactivates itself when saved as dead, which unsubscribes it again in OnDisable;
+            // since this runs in OnEnable, reactivating it repeats the check.
+            Data_PersistenceChecker.PrefsSaver += SavePrefs;
             gameObject.SetActive(PlayerPrefs.GetInt(ID_ForCreature)==0);
         }
         else
         {
-            // Only subscribes when no key exists yet, so after the first save this instance no
-            // longer writes its state.
             Data_PersistenceChecker.PrefsSaver += SavePrefs;
         }
     }

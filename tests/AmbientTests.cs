@@ -270,6 +270,11 @@ public class AmbientTests
             music.VolumeDownFunc();
             play.Host.Run(3.6f);
             Assert.Equal(0f, music.GetComponent<AudioSource>().volume);
+            music.VolumeUpFunc();
+            play.Host.Run(0.5f);
+            music.VolumeDownFunc();
+            play.Host.Run(1.5f);
+            Assert.Equal(0f, music.GetComponent<AudioSource>().volume);
 
             play.Host.Enter(Play.Robot, snail.gameObject);
             Assert.True(snail.GetComponent<Animator>().GetBool("Nearby"));

@@ -167,6 +167,7 @@ public class CreatureTests
                 flegmastula.TentaclesAnimator = new[] { Scenes.Make("Tentacle").AddComponent<Animator>() };
                 flegmastula.AllParticles = new[] { Scenes.Make("Spores").AddComponent<ParticleSystem>() };
             };
+            PlayerPrefs.SetInt("Flegmastula1", 0);
             play.Host.Build(() =>
             {
                 build();
@@ -190,6 +191,9 @@ public class CreatureTests
             play.Host.Frame();
             Assert.False(boss.gameObject.activeSelf);
             Assert.False(flegmastula.gameObject.activeSelf);
+            Data_PersistenceChecker.instance.SaveData();
+            Assert.Equal(1, PlayerPrefs.GetInt("Boss1"));
+            Assert.Equal(1, PlayerPrefs.GetInt("Flegmastula1"));
         }
     }
 }
