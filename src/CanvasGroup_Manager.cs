@@ -16,14 +16,20 @@ public class CanvasGroup_Manager : MonoBehaviour
     }
     public void FadeIn()
     {
+        // A fade-out still running would fight the new fade-in.
+        if (EndCora != null)
+        {
+            StopCoroutine(EndCora);
+            EndCora = null;
+        }
         if (StartCora == null)
         {
             StartCora = StartCoroutine(FadeInCora());
         }
         else
         {
-            // Called again mid-fade, it restarts from 0 and starts another coroutine without
-            // stopping the earlier one.
+            // Called again mid-fade, it restarts from 0 in place of the earlier fade.
+            StopCoroutine(StartCora);
             CanvasG.alpha = 0;
             StartCora = StartCoroutine(FadeInCora());
         }
@@ -55,6 +61,7 @@ public class CanvasGroup_Manager : MonoBehaviour
         }
         else
         {
+            StopCoroutine(EndCora);
             CanvasG.alpha = 1;
             EndCora = StartCoroutine(FadeOutCora());
         }

@@ -32,6 +32,8 @@ public class Cutscene_Trigger : MonoBehaviour {
 			print ("FACK");
 
 			PlayerPrefs.SetInt (CutsceneID, 1);
+			// Played once: a later entry in this session plays nothing.
+			Collider.enabled = false;
 		}
 	}
 }

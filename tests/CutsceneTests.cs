@@ -45,6 +45,7 @@ public class CutsceneTests
             Assert.True(CINEMA_DIRECTOR.instance.Playing);
             Assert.Equal(PlayState.Playing, cutscene.state);
             Assert.Equal(1, PlayerPrefs.GetInt("Cutscene1"));
+            Assert.False(trigger.GetComponent<BoxCollider>().enabled);
 
             play.Host.Tap(KeyCode.F4);
             play.Host.Frame();

@@ -55,6 +55,16 @@ public class HudTests
             Assert.InRange(group.alpha, 0.1f, 0.9f);
             play.Host.Run(2f);
             Assert.Equal(0f, group.alpha);
+
+            panel.FadeIn();
+            play.Host.Run(0.5f);
+            panel.FadeIn();
+            play.Host.Run(0.5f);
+            Assert.InRange(group.alpha, 0.2f, 0.4f);
+            play.Host.Run(3.5f);
+            panel.FadeIn();
+            play.Host.Run(0.5f);
+            Assert.True(group.alpha >= 1f);
         }
     }
 
