@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using System.Linq;
 using UnityEngine.SceneManagement;
@@ -60,8 +61,8 @@ public class CommonObject : Activatable_Object
     {
         if (gameObject.activeSelf == true)
         {
-            ThisRigid.isKinematic = true;
-            ThisRigid.useGravity = false;
+            ThisRigid.isKinematic = false;
+            ThisRigid.useGravity = true;
             ThisRigid.velocity = Vector3.zero;
         }
     }
@@ -208,10 +209,10 @@ public class CommonObject : Activatable_Object
                 PosArray[0] = PosArray[0].Replace("(", string.Empty);
                 PosArray[0] = PosArray[0].Replace(")", string.Empty);
 
-                // After the brackets are removed, "x, y, z" splits on commas. The number text
-                // itself must not contain a comma.
+                // After the brackets are removed, "x, y, z" splits on commas. The numbers are
+                // written with a dot whatever the device's language, and read back the same way.
                 string[] TempVector = PosArray[0].Split(',');
-                transform.position = new Vector3(float.Parse(TempVector[0]), float.Parse(TempVector[1]), float.Parse(TempVector[2]));
+                transform.position = new Vector3(float.Parse(TempVector[0], CultureInfo.InvariantCulture), float.Parse(TempVector[1], CultureInfo.InvariantCulture), float.Parse(TempVector[2], CultureInfo.InvariantCulture));
                 EnableRigidbodyIfPossible();
             }
         }

@@ -14,12 +14,13 @@ public class Lootable_Object : Activatable_Object
     void Start()
     {
         Data_PersistenceChecker.PrefsSaver += new Data_PersistenceChecker.PrefsDelegate(SavePrefs);
-        // A saved 1 disables the trigger collider and flare so it cannot be looted again.
-        // LootInside is not touched here.
+        // A saved 1 disables the trigger collider and flare so it cannot be looted again, and is
+        // saved again as 1. LootInside is not touched here.
         if (PlayerPrefs.HasKey(ID))
         {
             if(PlayerPrefs.GetInt(ID) == 1)
             {
+                Found = 1;
                 GetComponent<SphereCollider>().enabled = false;
                 GetComponent<LensFlare>().enabled = false;
             }
@@ -33,7 +34,7 @@ public class Lootable_Object : Activatable_Object
 
     public void SavePrefs()
     {
-        // Found stays 0 until activation, so saving before looting writes 0.
+        // Found stays 0 until activation or a stored 1, so saving before looting writes 0.
         PlayerPrefs.SetInt(ID, Found);
     }
 

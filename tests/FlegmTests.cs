@@ -125,6 +125,7 @@ public class FlegmTests
             play.Host.Enter(Robot.gameObject, hazard);
             Assert.False(Player_Movement.UserInput);
             Assert.True(Robot.GetComponent<Rigidbody>().isKinematic);
+            Assert.False(GameObject.Find("small_gear").GetComponent<Rigidbody>().isKinematic);
 
             play.Restart();
             play.NewGame();

@@ -16,11 +16,13 @@ public class LocationTests
         {
             play.ContinueIn("Himinn");
             Lootable_Object box = null;
+            PlayerPrefs.SetInt("Box", 1);
             play.Host.Build(() =>
             {
                 box = Scenes.Make("Box").AddComponent<Lootable_Object>();
                 box.ID = "Box";
                 box.gameObject.AddComponent<LensFlare>();
+                box.gameObject.AddComponent<SphereCollider>();
             });
             GameObject booth = GameObject.Find("Photo Booth");
             play.Host.Enter(Robot, booth);
@@ -31,14 +33,17 @@ public class LocationTests
             Assert.Equal(1, GameData_Saver.Instance.LocalProgressData.LocationSpawnSpot);
             Assert.Contains("\"LocationSpawnSpot\":1", System.IO.File.ReadAllText(play.SaveFile));
             Assert.Equal("(3.00, 0.50, 3.00)|False|_|Himinn", PlayerPrefs.GetString("big_gear1"));
-            Assert.True(PlayerPrefs.HasKey("Box"));
+            Assert.Equal(1, PlayerPrefs.GetInt("Box"));
             Assert.Contains("SaveGame", booth.GetComponent<Animator>().triggers);
 
             play.Restart();
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
             Assert.True(play.Host.Click("Continue"));
             Assert.True(play.Host.RunUntil(() => Scene == "Himinn", 3f));
-            play.Host.Frame();
+            play.Host.Run(0.6f);
+            System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
             Assert.Equal(new Vector3(20f, 1f, 0f), Robot.transform.position);
+            Assert.Equal(new Vector3(3f, 0.5f, 3f), GameObject.Find("big_gear").transform.position);
         }
     }
 
