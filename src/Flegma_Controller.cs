@@ -47,9 +47,9 @@ public class Flegma_Controller : MonoBehaviour
               
             }
            
-            // This stays false if every blob is already active, because only the branch that
-            // activates one restarts CanAddFlegmAgain.
+            // Allowed again a second later, whether or not a blob is left to activate.
             CanAddFlegm = false;
+            StartCoroutine(CanAddFlegmAgain());
             if (GameData_Saver.Instance.LocalProgressData.Robot_Flegm < 10)
             {
                 for (int i2 = 0; i2 < ListOfFlegm.Count; i2++)
@@ -60,7 +60,6 @@ public class Flegma_Controller : MonoBehaviour
                         // take back one of each.
                         GameData_Saver.Instance.LocalProgressData.Robot_Flegm++;
                     ListOfFlegm[i2].SetActive(true);
-                    StartCoroutine(CanAddFlegmAgain());
                     Camera_Follow.Glitch();
                     StartCoroutine(DiactivateGlitch());
                     DetermineRobot_Condition();
@@ -89,9 +88,12 @@ public class Flegma_Controller : MonoBehaviour
             {
 
                 GameData_Saver.Instance.LocalProgressData.Robot_Flegm+=flegmamount;
-                // Uses the new total modulo 10 as the index. For example 3.5 picks blob 3, and a
-                // total of exactly 10 wraps to blob 0.
-                ListOfFlegm[(int)GameData_Saver.Instance.LocalProgressData.Robot_Flegm%10].SetActive(true);
+                // As on load, one blob shows for each started unit: 3.5 shows 4 blobs.
+                for (int i = 0; i < ListOfFlegm.Count; i++)
+                {
+                    if (ListOfFlegm.FindAll(f => f.activeInHierarchy).Count < GameData_Saver.Instance.LocalProgressData.Robot_Flegm)
+                        ListOfFlegm[i].SetActive(true);
+                }
                 DetermineRobot_Condition();
             }
             if (GameData_Saver.Instance.LocalProgressData.Robot_Flegm >= 10)
@@ -150,6 +152,7 @@ public class Flegma_Controller : MonoBehaviour
                 }
         }
         DetermineRobot_Condition();
+        FirstLoad = false;
     }
     /// <summary>
     /// Speed thresholds apply in order, so a later, higher tier overrides an earlier one: above 4
@@ -198,8 +201,7 @@ public class Flegma_Controller : MonoBehaviour
             if (GameData_Saver.Instance.LocalProgressData.Robot_Flegm != 0)
             {
                 Canvas_Director.instance.ShowFlegmaHazard();
-                // HandsTremble is never cleared, so only one tremble loop runs per component
-                // lifetime.
+                // One tremble loop at a time; it clears HandsTremble when it ends.
                 if (!HandsTremble)
                 {
                     StartCoroutine(EmptyHand());
@@ -240,6 +242,10 @@ public class Flegma_Controller : MonoBehaviour
         if (GameData_Saver.Instance.LocalProgressData.Robot_Flegm > 1)
         {
             StartCoroutine(EmptyHand());
+        }
+        else
+        {
+            HandsTremble = false;
         }
     }
     IEnumerator DiactivateGlitch()

@@ -41,6 +41,11 @@ public class FlegmTests
             play.Host.ParticlesHit(Scenes.Make("Flegm Spray"), Robot.gameObject);
             Assert.Equal(1f, Flegm);
             play.Host.Run(1.05f);
+            for (int i = 0; i < 4; i++)
+            {
+                Flegma_Controller.instance.AddFlegm(0.25f);
+            }
+            Assert.Equal(2, Blobs);
 
             GameData_Saver.Instance.LocalProgressData.Robot_Flegm = 7f;
             Flegma_Controller.instance.DetermineRobot_Condition();
@@ -49,6 +54,10 @@ public class FlegmTests
             Flegma_Controller.instance.AddFlegm(2f);
             Assert.Equal(4.8f, Robot.speed);
             Assert.Equal(1, Achievments.instance.HazardRobot);
+            Flegma_Controller.instance.AddFlegm(0.5f);
+            Assert.Equal(10, Blobs);
+            Flegma_Controller.instance.AddFlegm();
+            play.Host.Run(1.05f);
 
             GameData_Saver.Instance.LocalProgressData.Coins_Amount = 5;
             Flegma_Controller.instance.AddFlegm(1f);
@@ -107,11 +116,18 @@ public class FlegmTests
             play.PickUp(umbrella);
             play.PickUp(gear);
             Flegma_Controller.instance.AddFlegm(3f);
+            Assert.Equal(Objects_Database.Instance.transform, gear.transform.parent);
+            play.PickUp(gear);
 
             Assert.True(play.Host.RunUntil(() => gear.transform.parent == Objects_Database.Instance.transform, 300f, 0.1f));
             Assert.Equal(1f, Canvas_Director.instance.ConditionTips.alpha);
             Assert.True(Canvas_Director.instance.Hands.gameObject.activeSelf);
             Assert.Equal(Robot.HandHolderLeft, umbrella.transform.parent);
+            Flegma_Controller.instance.MinusFlegm();
+            Flegma_Controller.instance.MinusFlegm();
+            play.Host.Run(51f);
+            Flegma_Controller.instance.AddFlegm(2f);
+            Assert.True(play.Host.RunUntil(() => Canvas_Director.instance.ConditionTips.alpha == 1f, 300f, 0.1f));
         }
     }
 
