@@ -112,10 +112,10 @@ public class Safe : Activatable_Object
 
     public void CheckSafeOnStart()
     {
-        // Only a stored 1 opens the safe; Unlocked stays false, so a later save writes 0 unless
-        // the safe is opened again.
+        // Only a stored 1 opens the safe, and it is saved as opened again.
         if(PlayerPrefs.HasKey(Safe_ID) && PlayerPrefs.GetInt(Safe_ID) == 1)
         {
+            Unlocked = true;
             GetComponent<SphereCollider>().enabled = false;
             GetComponent<Animator>().SetBool("Open", true);
         }
@@ -167,6 +167,11 @@ public class Safe : Activatable_Object
     {
         Player_Movement.UserInput = true;
         Activated = false;
+        // An axis still held turns no more gears once the safe is left.
+        if (Cora != null) StopCoroutine(Cora);
+        Cora = null;
+        if (GearCora != null) StopCoroutine(GearCora);
+        GearCora = null;
 
         // Delayed by half a second so the button press that closed the safe does not reopen it at
         // once.
@@ -201,7 +206,7 @@ public class Safe : Activatable_Object
         if (Activated)
         {
             // One coroutine per held direction; it repeats steps every 0.1 s while the axis is
-            // held and is stopped when the axis returns to 0.
+            // held and is stopped when the axis returns to 0 or the safe is left.
             if (Cora == null && Mathf.Abs(h) != 0) Cora = StartCoroutine(WaitForShiftRight());
             if (h==0) { if(Cora!=null)  StopCoroutine(Cora); Cora = null; }
 

@@ -74,6 +74,9 @@ public class SafeTests
             Assert.False(safe.Cam.gameObject.activeSelf);
             Data_PersistenceChecker.instance.SaveData();
             Assert.Equal(1, PlayerPrefs.GetInt("Safe1"));
+            Build(play);
+            Data_PersistenceChecker.instance.SaveData();
+            Assert.Equal(1, PlayerPrefs.GetInt("Safe1"));
         }
     }
 
@@ -97,9 +100,14 @@ public class SafeTests
             Assert.True(Player_Movement.UserInput);
 
             play.Use(safe.gameObject);
+            play.Host.SetAxis("Vertical", 1f);
+            play.Host.Frame();
             play.Host.Tap("Ability");
             play.Host.Frame();
             Assert.False(safe.Activated);
+            int digit = safe.ListOfDigits[1];
+            play.Host.Run(0.5f);
+            Assert.Equal(digit, safe.ListOfDigits[1]);
         }
     }
 }
