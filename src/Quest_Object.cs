@@ -50,6 +50,7 @@ public class Quest_Object : Activatable_Quest_Object
     /// placed.
     /// </summary>
     protected bool CheckingOfLoadedObjects = true;
+    bool Started;
 
     public void Start()
     {
@@ -68,7 +69,19 @@ public class Quest_Object : Activatable_Quest_Object
         }
 
         Data_PersistenceChecker.PrefsSaver += new Data_PersistenceChecker.PrefsDelegate(SavePrefs);
+        Started = true;
         Invoke("TimeToCheckClosed", 3f);
+    }
+
+    /// <summary>
+    /// Start makes the first save subscription; this makes it again after an OnDisable.
+    /// </summary>
+    private void OnEnable()
+    {
+        if (Started)
+        {
+            Data_PersistenceChecker.PrefsSaver += new Data_PersistenceChecker.PrefsDelegate(SavePrefs);
+        }
     }
 
     void TimeToCheckClosed()
@@ -310,14 +323,14 @@ public class Quest_Object : Activatable_Quest_Object
                 Left = null;
                 item.GhostOfObject.GetComponent<Renderer>().enabled = false;
             }
+        }
 
-            // Any item still held triggers the deny animation. FinalCheck after the loop
-            // recomputes Activated anyway.
-            if (Left != null || Right != null)
-            {
-                PlayerNearby.GetComponent<Player_Movement>().DenyAnimation();
-                Activated = false;
-            }
+        // Any item still held after every slot was tried triggers the deny animation. FinalCheck
+        // below recomputes Activated anyway.
+        if (Left != null || Right != null)
+        {
+            PlayerNearby.GetComponent<Player_Movement>().DenyAnimation();
+            Activated = false;
         }
 
         FinalCheck();

@@ -53,6 +53,8 @@ public class QuestTests
             Assert.True(place.GetComponentInChildren<Req_ObjectsCanvas>().AquiredImage[0].enabled);
             play.Host.Run(4.1f);
             Assert.Equal(1, quest.Cam.Priority);
+            place.SetActive(false);
+            place.SetActive(true);
 
             play.Host.Enter(Robot.gameObject, GameObject.Find("Photo Booth"));
             play.Host.Tap("Activate");
@@ -67,6 +69,13 @@ public class QuestTests
             play.Host.Enter(gear, quest.gameObject);
             Assert.True(quest.Activated);
             Assert.Equal(quest.Objects_Need[0].GhostOfObject, gear.transform.parent);
+
+            Quest_Object pair = null;
+            play.Host.Build(() => pair = Place<Quest_Object>("Pair", "small_gear", "Umbrella"));
+            play.PickUp(GameObject.Find("Umbrella"));
+            play.Use(pair.gameObject);
+            Assert.Equal(pair.Objects_Need[1].GhostOfObject, GameObject.Find("Umbrella").transform.parent);
+            Assert.DoesNotContain("Deny", Robot.GetComponentInChildren<Animator>().triggers);
         }
     }
 
