@@ -322,9 +322,11 @@ public class Canvas_Director : MonoBehaviour
 
     public void CloseHandsTip()
     {
-
-        // No null check here, unlike ShowHandsTip, so a missing HandsGroup throws when closing.
-        HandsGroup.alpha = 0;
+        // As in ShowHandsTip, a scene may have no HandsGroup.
+        if (HandsGroup != null)
+        {
+            HandsGroup.alpha = 0;
+        }
     }
 
 

@@ -23,8 +23,8 @@ public class Umbrella_Shield : CommonObject
 
     public override void DisableObject()
     {
-        // The sound plays only when an open shield closes.
-        if (GetComponent<Animator>().GetBool("Activate") == true)
+        // The sound plays only when an open shield with a sound closes.
+        if (GetComponent<Animator>().GetBool("Activate") == true && GetComponent<AudioSource>() != null)
         {
             GetComponent<AudioSource>().Play();
         }

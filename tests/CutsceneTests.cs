@@ -86,6 +86,7 @@ public class CutsceneTests
             });
             play.Host.Frame();
             PlayableDirector director = activator.CutsceneObject.GetComponent<PlayableDirector>();
+            Canvas_Director.instance.HandsGroup = null;
 
             play.Host.Enter(Play.Robot, activator.gameObject);
             Assert.False(Player_Movement.UserInput);

@@ -49,6 +49,8 @@ public class ItemTests
             play.NewGame();
             GameObject umbrella = GameObject.Find("Umbrella");
             GameObject bomb = GameObject.Find("AntiBomb");
+            umbrella.GetComponent<Umbrella_Shield>().EnableOnlyInHands = true;
+            Object.Destroy(umbrella.GetComponent<AudioSource>());
             play.PickUp(umbrella);
             play.PickUp(bomb);
 
@@ -56,6 +58,11 @@ public class ItemTests
             play.Host.Frame();
             Assert.True(umbrella.GetComponent<Animator>().GetBool("Activate"));
             play.Host.Tap("ActivateLeftHand");
+            play.Host.Frame();
+            Assert.False(umbrella.GetComponent<Animator>().GetBool("Activate"));
+            play.Host.Tap("ActivateLeftHand");
+            play.Host.Frame();
+            play.Host.Tap("DropLeftHand");
             play.Host.Frame();
             Assert.False(umbrella.GetComponent<Animator>().GetBool("Activate"));
 
