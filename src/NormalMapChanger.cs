@@ -29,10 +29,11 @@ public class NormalMapChanger : MonoBehaviour
     {
         while (true)
         {
+            // Waits on every pass, so a Speed of 0 pauses the scroll without stalling the frame.
+            yield return new WaitForSeconds(0.01f);
             if (Speed != 0)
             {
                 Render.GetPropertyBlock(Block);
-                yield return new WaitForSeconds(0.01f);
                 // Speed 1 at 60 fps lowers the offset by about 0.0167 per step.
                 valueOffset -= Speed * Time.deltaTime;
                 Block.SetVector("_MainTex_ST", new Vector4(1, 1, 0, valueOffset));

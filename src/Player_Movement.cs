@@ -221,9 +221,11 @@ public class Player_Movement : Robot_Code
       
         
             UserInput = false;
-            // Animate runs once more here because the Update branch that normally calls it is
-            // skipped once UserInput is false, so the walk state and run camera would otherwise
-            // stay as they were.
+            // Animate runs once more here, with the axes let go, because the Update branch that
+            // normally calls it is skipped once UserInput is false, so the walk state and run
+            // camera would otherwise stay as they were.
+            h = 0;
+            v = 0;
             Animate();
             GetComponentInChildren<FX_Anim_Sync>().EndRun();
             ThisAnimator.SetBool("Walk", false);
@@ -471,8 +473,9 @@ public class Player_Movement : Robot_Code
     private void OnEnable()
     {
         // Rebinding on enable resets animator parameters and bindings after the object was
-        // switched off.
+        // switched off. Switching off also ended the sound-wave loop without clearing its handle.
         ThisAnimator.Rebind();
+        SoundWaveCora = null;
     }
     void EnterStealthMode()
     {

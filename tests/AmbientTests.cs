@@ -47,6 +47,8 @@ public class AmbientTests
             MaterialPropertyBlock block = new MaterialPropertyBlock();
             scroll.GetComponent<Renderer>().GetPropertyBlock(block);
             Assert.True(((Vector4)block.values["_MainTex_ST"]).w < -4f);
+            scroll.Speed = 0f;
+            play.Host.Frame();
             glow.GetComponent<Renderer>().GetPropertyBlock(block);
             Assert.Equal(Color.red * 2f, block.values["_EmissionColor"]);
             glow.OnUpdate = true;

@@ -33,6 +33,11 @@ public class MovementTests
             Assert.Equal(1, Robot.ReturnInStealth());
             Assert.InRange(Walk(play, 1.2f), 10.8f / 1.7f - 0.5f, 10.8f / 1.7f + 0.5f);
             Assert.Contains(Object.FindObjectOfType<Object_Pool>().GetComponentsInChildren<SoundWave>(), w => w.CurrentType == WaveType.Low);
+            Robot.gameObject.SetActive(false);
+            Robot.gameObject.SetActive(true);
+            float z = Robot.transform.position.z;
+            Walk(play, 2.5f);
+            Assert.Contains(Object.FindObjectOfType<Object_Pool>().GetComponentsInChildren<SoundWave>(), w => w.transform.position.z > z);
         }
     }
 
