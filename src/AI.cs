@@ -259,8 +259,8 @@ public class AI : MonoBehaviour
         if (Current_State == AI_State.PATROL)
         {
             // WaitingOnPoint keeps this from scheduling a new pause every frame while standing at
-            // a point.
-            if (Agent.remainingDistance < Agent.stoppingDistance && !WaitingOnPoint)
+            // a point; a path still pending reads the old remaining distance.
+            if (!Agent.pathPending && Agent.remainingDistance < Agent.stoppingDistance && !WaitingOnPoint)
             {
                 DecideToMakePauseOrNot();
             }

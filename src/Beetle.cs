@@ -9,8 +9,9 @@ public class Beetle : AI {
 	
 	// Update is called once per frame
 	protected void Update () {
-		// Reaching the destination within stopping distance lets the AI decide whether to pause.
-		if(Agent.remainingDistance <= Agent.stoppingDistance)
+		// Reaching the destination within stopping distance lets the AI decide whether to pause,
+		// once the path to it is ready.
+		if(!Agent.pathPending && Agent.remainingDistance <= Agent.stoppingDistance)
 				DecideToMakePauseOrNot ();
 	}
 }

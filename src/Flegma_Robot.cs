@@ -124,9 +124,9 @@ public class Flegma_Robot : AI
     protected new void Update()
     {
         
-        // Hides the base Update; reaching the destination puts the robot to SLEEP and lets
-        // CalculateAction pick the next step.
-        if(Agent.enabled && Agent.remainingDistance <=Agent.stoppingDistance)
+        // Hides the base Update; reaching the destination, once its path is ready, puts the robot
+        // to SLEEP and lets CalculateAction pick the next step.
+        if(Agent.enabled && !Agent.pathPending && Agent.remainingDistance <=Agent.stoppingDistance)
         {
 
             Current_State = AI_State.SLEEP;

@@ -32,8 +32,9 @@ public class Flustula_New : MonoBehaviour
     void Update()
     {
 
-        // Strict less-than: an agent exactly at stoppingDistance does not advance.
-        if (Agent.remainingDistance < Agent.stoppingDistance)
+        // Strict less-than: an agent exactly at stoppingDistance does not advance. A pending path
+        // still reads the old distance.
+        if (!Agent.pathPending && Agent.remainingDistance < Agent.stoppingDistance)
         {
             GoToNextPoint();
         }

@@ -44,8 +44,8 @@ public class TV_Creature : MonoBehaviour
                 thisAgent.speed = 7.5f; 
                 thisAgent.isStopped = false;
                 ThisAnim.SetFloat("speed", 1.5f);
-                // Integer division: Robot_Flegm 1 gives every 2 seconds, 3 or more gives 0; 0
-                // divides by zero.
+                // Robot_Flegm is a float: 1 gives every 2 seconds, 4 every half second; at 0 the
+                // rate is infinite, so FindPlayer runs once.
                 InvokeRepeating("FindPlayer", 0.5f, 2/GameData_Saver.Instance.LocalProgressData.Robot_Flegm);
                 break;
             case CREATURE_STATE.Patrol:
@@ -104,8 +104,9 @@ public class TV_Creature : MonoBehaviour
     }
     void Update()
     {
-        // Only a patrol arrival goes idle; Idle stops the agent, so this fires once per arrival.
-        if(!thisAgent.isStopped && thisAgent.remainingDistance<thisAgent.stoppingDistance && CurrentState == CREATURE_STATE.Patrol)
+        // Only a patrol arrival goes idle, once the path is ready; Idle stops the agent, so this
+        // fires once per arrival.
+        if(!thisAgent.isStopped && !thisAgent.pathPending && thisAgent.remainingDistance<thisAgent.stoppingDistance && CurrentState == CREATURE_STATE.Patrol)
         {
             
             CurrentState = CREATURE_STATE.Idle;

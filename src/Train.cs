@@ -128,8 +128,8 @@ public class Train : MonoBehaviour
     {
         if (MovingNow)
         {
-            // The call ends once the train is within stopping distance.
-            if (Agent.remainingDistance < Agent.stoppingDistance)
+            // The call ends once the train is within stopping distance of its ready path.
+            if (!Agent.pathPending && Agent.remainingDistance < Agent.stoppingDistance)
             {
                 MovingNow = false;
             }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
@@ -86,10 +87,10 @@ public class EnemyTests
             Assert.Equal(10f, sight.radius);
 
             ai.Current_State = AI_State.PATROL;
-            List<Vector3> visited = new List<Vector3> { agent.destination };
+            List<Vector3> visited = new List<Vector3>();
             play.Host.RunUntil(() =>
             {
-                if (agent.destination != visited[visited.Count - 1])
+                if (Vector3.Distance(ai.transform.position, agent.destination) < 1f && agent.destination != visited.LastOrDefault())
                 {
                     visited.Add(agent.destination);
                 }

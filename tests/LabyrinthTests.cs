@@ -209,6 +209,10 @@ public class LabyrinthTests
             Assert.True(play.Host.RunUntil(() => creature.CurrentState == CREATURE_STATE.Idle, 3f));
             Assert.True(agent.isStopped);
             Assert.Contains("Stay", creature.GetComponent<Animator>().triggers);
+            creature.MainPath.GetChild(0).position = new Vector3(5f, 1f, 30f);
+            creature.CurrentState = CREATURE_STATE.Patrol;
+            play.Host.Run(0.1f);
+            Assert.Equal(CREATURE_STATE.Patrol, creature.CurrentState);
 
             play.Host.Enter(Play.Robot, creature.gameObject);
             Assert.Equal(CREATURE_STATE.Attack, creature.CurrentState);

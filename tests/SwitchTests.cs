@@ -179,6 +179,7 @@ public class SwitchTests
                 GameObject car = Scenes.Make("Train");
                 car.transform.position = stops[1].position;
                 car.AddComponent<NavMeshAgent>().speed = 20f;
+                car.GetComponent<NavMeshAgent>().stoppingDistance = 0.5f;
                 car.AddComponent<AudioSource>();
                 train = car.AddComponent<Train>();
                 train.CurrentTarget = stops[1];
@@ -197,6 +198,9 @@ public class SwitchTests
             play.Host.Frame();
 
             play.Use(lever.gameObject);
+            play.Host.Frame();
+            train.CallTrain(stops[0]);
+            Assert.Equal(stops[2], train.CurrentTarget);
             Assert.True(play.Host.RunUntil(() => train.transform.position == stops[2].position, 3f));
 
             play.Use(left.gameObject);

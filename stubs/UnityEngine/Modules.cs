@@ -89,11 +89,16 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.AI
 {
-    /// <summary>Walks straight toward its destination at speed each frame while enabled and not stopped.</summary>
+    /// <summary>Walks straight toward the end of its path at speed each frame while enabled and not
+    /// stopped. As in Unity, a path is not ready at once: one asked for is pending until the end of
+    /// the next frame, and until then remainingDistance still reads the old path.</summary>
     public sealed class NavMeshAgent : Behaviour
     {
         internal bool hasPath;
+        Vector3 pathEnd;
+        int requestFrame;
         public Vector3 destination;
+        public bool pathPending { get; private set; }
         public bool isStopped;
         public float speed = 3.5f;
         public float stoppingDistance;
@@ -107,13 +112,27 @@ namespace UnityEngine.AI
                 return false;
             }
             destination = target;
-            hasPath = true;
+            if (!pathPending)
+            {
+                pathPending = true;
+                requestFrame = Time.frameCount;
+            }
             return true;
         }
 
         public float remainingDistance
         {
-            get { return hasPath ? Vector3.Distance(transform.position, destination) : 0f; }
+            get { return hasPath ? Vector3.Distance(transform.position, pathEnd) : 0f; }
+        }
+
+        void LateUpdate()
+        {
+            if (pathPending && Time.frameCount > requestFrame)
+            {
+                pathPending = false;
+                pathEnd = destination;
+                hasPath = true;
+            }
         }
 
         void Update()
@@ -123,11 +142,11 @@ namespace UnityEngine.AI
                 velocity = Vector3.zero;
                 return;
             }
-            Vector3 toTarget = destination - transform.position;
+            Vector3 toTarget = pathEnd - transform.position;
             float step = speed * Time.deltaTime;
             if (toTarget.magnitude <= step)
             {
-                transform.position = destination;
+                transform.position = pathEnd;
                 velocity = Vector3.zero;
             }
             else
