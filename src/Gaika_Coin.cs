@@ -42,15 +42,14 @@ public class Gaika_Coin : EventTrigger
         {
             RecordData();
             PlayerPrefs.SetInt(ID, 1);
+            // Unsubscribes once its pickup is written, so the counter counts it once.
+            Data_PersistenceChecker.PrefsSaver -= SaveState;
         }
-
-// Unsubscribes after the first save, so each coin writes its state once per load.
-Data_PersistenceChecker.PrefsSaver -= SaveState;
     }
 
     public void RecordData()
     {
-        // The first call only creates the counter at 0. After that each call adds one, and the
+        // The first call creates the counter at 1. After that each call adds one, and the
         // achievement unlocks at 70 or more. For example, 69 becomes 70 and unlocks it.
         if (PlayerPrefs.HasKey("NUT_COUNTER") == true)
         {
@@ -65,7 +64,7 @@ Data_PersistenceChecker.PrefsSaver -= SaveState;
         }
         else
         {
-            PlayerPrefs.SetInt("NUT_COUNTER", 0);
+            PlayerPrefs.SetInt("NUT_COUNTER", 1);
         }
     }
 

@@ -12,14 +12,15 @@ public class HealingDevice : MonoBehaviour
         
     }
     /// <summary>
-    /// Each entry starts a new loop and overwrites Cora, so a repeat entry without an exit leaves
-    /// the earlier loop running.
+    /// Each entry starts a new loop in place of the earlier one, so one exit stops the healing.
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
         if (other.CompareTag("Player"))
         {
             FlegmCore = other.GetComponentInChildren<Flegma_Controller>();
+            if (Cora != null)
+                StopCoroutine(Cora);
             Cora = StartCoroutine(StartMinusFlegma());
 
         

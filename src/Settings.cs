@@ -149,8 +149,8 @@ public class Settings : MonoBehaviour //data persistance между сценам
         else
         {
             PlayerPrefs.SetInt("MusicVolume", 10);
-            MixerGroup.SetFloat("Music", MusicS.value);
             MusicS.value = PlayerPrefs.GetInt("MusicVolume");
+            MixerGroup.SetFloat("Music", MusicS.value);
         }
         if (PlayerPrefs.HasKey("FXVolume"))
         {
@@ -160,8 +160,8 @@ public class Settings : MonoBehaviour //data persistance между сценам
         else
         {
             PlayerPrefs.SetInt("FXVolume", 10);
-            MixerGroup.SetFloat("FX", FXSlider.value);
             FXSlider.value = PlayerPrefs.GetInt("FXVolume");
+            MixerGroup.SetFloat("FX", FXSlider.value);
         }
 
         if (PlayerPrefs.HasKey("Invert")) //Настройка значений в чеке , скорости камеры
@@ -365,10 +365,11 @@ public class Settings : MonoBehaviour //data persistance между сценам
         }
     }
     /// <summary>
-    /// Saves the last value captured by UpdateCameraSpeed. CameraSpeed is 0 until that has run.
+    /// Saves the value the speed slider shows, captured again here in case the slider was not moved.
     /// </summary>
     public void SaveCamSpeed()
     {
+        UpdateCameraSpeed();
         PlayerPrefs.SetFloat("CamSpeed", CameraSpeed);
         if (SettingsEvent != null)
         {

@@ -32,6 +32,7 @@ public class FlegmTests
 
             float before = Flegm;
             play.Host.Enter(Robot.gameObject, healer);
+            play.Host.Enter(Robot.gameObject, healer);
             play.Host.Run(1.05f);
             Assert.Equal(before - 1f, Flegm);
             Assert.Equal((int)Flegm, Blobs);

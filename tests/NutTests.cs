@@ -44,8 +44,13 @@ public class NutTests
                 Assert.False(GameObject.Find("NUT_0").GetComponent<Renderer>().enabled);
                 Assert.True(GameObject.Find("NUT_1").GetComponent<Renderer>().enabled);
                 Data_PersistenceChecker.instance.SaveData();
-                Assert.Equal(0, PlayerPrefs.GetInt("NUT_COUNTER"));
+                Assert.Equal(1, PlayerPrefs.GetInt("NUT_COUNTER"));
             }
+            Touch(play, GameObject.Find("NUT_1"));
+            Data_PersistenceChecker.instance.SaveData();
+            Data_PersistenceChecker.instance.SaveData();
+            Assert.Equal(1, PlayerPrefs.GetInt("IntroNut1"));
+            Assert.Equal(2, PlayerPrefs.GetInt("NUT_COUNTER"));
         }
     }
 
