@@ -18,7 +18,9 @@ public class AnimatedMoss : MonoBehaviour
         Block = new MaterialPropertyBlock();
         Render = GetComponent<Renderer>();
         Render.GetPropertyBlock(Block);
-        // Starting at 1 skips FadeIn's loop, so the first pass goes straight to FadeOut.
+        // Starting at 1 skips FadeIn's loop, so the first pass goes straight to FadeOut, down
+        // from the same 1.
+        valueOffset = 1;
         Block.SetFloat("_BumpScale", 1);
         Render.SetPropertyBlock(Block);
         StartCoroutine(FadeIn());

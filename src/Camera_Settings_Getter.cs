@@ -10,8 +10,8 @@ public class Camera_Settings_Getter : MonoBehaviour
     private FreeLookCam M_Cam;
 
     /// <summary>
-    /// Apply subscribes to the static event here and unsubscribes in OnDisable, so a disabled
-    /// camera receives no settings changes.
+    /// Apply subscribes to the static event here and in OnEnable and unsubscribes in OnDisable, so
+    /// only a disabled camera receives no settings changes.
     /// </summary>
     private void Awake()
     {
@@ -66,6 +66,13 @@ public class Camera_Settings_Getter : MonoBehaviour
 
 
 
+
+    void OnEnable()
+    {
+        // Awake's subscription is taken off first, so Apply is subscribed once.
+        Settings.SettingsEvent -= Apply;
+        Settings.SettingsEvent += Apply;
+    }
 
     void OnDisable()
     {

@@ -23,8 +23,8 @@ public class Carma_Police : MonoBehaviour
     public void ActivateCarma()
     {
         // The PlayerPrefs flag makes each ID add to "Carma" only once, even across sessions.
-        // Objects sharing an ID share one award.
-        if (!Gained)
+        // Objects sharing an ID share one award, also when both loaded before either was gained.
+        if (!Gained && PlayerPrefs.GetInt(ID) != 1)
         {
             Gained = true;
             PlayerPrefs.SetInt(ID, 1);

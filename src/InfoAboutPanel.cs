@@ -99,7 +99,8 @@ public class InfoAboutPanel : MonoBehaviour
         Cora = StartCoroutine(AddLetters());
 
         // The panel closes by itself after 60 seconds unless closed sooner, which cancels this
-        // timer.
+        // timer; a new message starts its own timer in place of the earlier one.
+        CancelInvoke("CloseInfoPanel");
         Invoke("CloseInfoPanel",60);
     }
 

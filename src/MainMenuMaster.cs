@@ -198,8 +198,8 @@ public class MainMenuMaster : MonoBehaviour {
         // Time is slowed, not stopped. One real second advances game time by 0.01 s.
         Time.timeScale = 0.01f;
 
-        // This pause value is dropped by ClearFloat on close, which hands FX back to the mixer
-        // snapshot rather than to the saved FXVolume.
+        // This pause value is dropped by ClearFloat on close, and FX is set back to the saved
+        // FXVolume.
         Main_mixer.SetFloat("FX", -50); // Изменяет громкость звука на паузе
         Camera_Follow.instance.MainMenu();//Активация затемнения
 
@@ -227,6 +227,7 @@ public class MainMenuMaster : MonoBehaviour {
         Time.timeScale = 1;
 
         Main_mixer.ClearFloat("FX");
+        Main_mixer.SetFloat("FX", PlayerPrefs.GetInt("FXVolume"));
         Camera_Follow.instance.ExitMainMenu();
 
         GetComponentInParent<Canvas_Director>().FlegmaHazardClose();

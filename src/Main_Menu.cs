@@ -128,8 +128,8 @@ public class Main_Menu : MonoBehaviour
         Player_Movement.UserInput = false;
         // A scale of 0.01 nearly freezes the game without stopping time completely.
         Time.timeScale = 0.01f;
-        // Lowers the "FX" mixer group by 50 dB. ClearFloat in ClosePauseMenu returns it to the
-        // mixer's own value.
+        // Lowers the "FX" mixer group by 50 dB. ClosePauseMenu clears it and sets the saved
+        // FXVolume again.
         Main_mixer.SetFloat("FX", -50f);
         Camera_Follow.instance.MainMenu();
 
@@ -159,6 +159,7 @@ public class Main_Menu : MonoBehaviour
         PauseMenu = false;
         Time.timeScale = 1;
         Main_mixer.ClearFloat("FX");
+        Main_mixer.SetFloat("FX", PlayerPrefs.GetInt("FXVolume"));
         Camera_Follow.instance.ExitMainMenu();
 
 

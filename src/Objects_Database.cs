@@ -20,7 +20,9 @@ public class Objects_Database : MonoBehaviour
         // Делаем его синглтоном
         if (Instance != default(Objects_Database))
         {
+            // A duplicate about to go checks none of its items.
             Destroy(gameObject);
+            return;
         }
         else
         {

@@ -41,7 +41,7 @@ public class AmbientTests
                 parallaxes.Add(Value(parallax, "_Parallax"));
             }
             Assert.InRange(bumps.Max(), 0.99f, 1.01f);
-            Assert.True(bumps.Skip(150).First() < bumps.Skip(100).First() || bumps.Skip(150).First() > bumps.Skip(160).First());
+            Assert.True(bumps[50] < bumps[0] && bumps[50] > bumps[100] && bumps[150] > bumps[100]);
             Assert.InRange(parallaxes.Max(), 0.079f, 0.081f);
             Assert.True(parallaxes.Last() < parallaxes.Max());
             MaterialPropertyBlock block = new MaterialPropertyBlock();

@@ -32,7 +32,7 @@ public class PauseTests
             play.Host.Tap("Menu");
             play.Host.Frame();
             Assert.Equal(1f, Time.timeScale);
-            Assert.False(play.Scenes.Mixer.values.ContainsKey("FX"));
+            Assert.Equal(PlayerPrefs.GetInt("FXVolume"), play.Scenes.Mixer.values["FX"]);
             Assert.True(Player_Movement.UserInput);
             Assert.Equal(0f, pause.alpha);
             Assert.False(pause.interactable);
