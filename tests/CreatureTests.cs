@@ -58,6 +58,20 @@ public class CreatureTests
             }
             Assert.True(agent.isStopped);
             Assert.False(robot.HeadTrembling.isPlaying);
+
+            Flustula_New flustula = null;
+            play.Host.Build(() =>
+            {
+                flustula = Body("Flustula", new Vector3(0f, 1f, 30f)).AddComponent<Flustula_New>();
+                flustula.GetComponent<NavMeshAgent>().stoppingDistance = 0.5f;
+                flustula.Path = Scenes.Make("Flustula Path").transform;
+                Scenes.Make("A", flustula.Path).transform.position = new Vector3(0f, 1f, 40f);
+                Scenes.Make("B", flustula.Path).transform.position = new Vector3(10f, 1f, 40f);
+            });
+            foreach (Transform point in flustula.Path)
+            {
+                Assert.True(play.Host.RunUntil(() => Vector3.Distance(flustula.transform.position, point.position) < 1f, 6f));
+            }
         }
     }
 
