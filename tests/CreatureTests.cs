@@ -35,6 +35,12 @@ public class CreatureTests
                 body.AddComponent<Ragdoll_Controller>();
                 robot = body.AddComponent<Flegma_Robot>();
                 robot.FollowRadius = 30f;
+                robot.AwareRadius = 30f;
+                robot.AwareTimeCoroutine = 5f;
+                GameObject indicator = Scenes.Make("Aware Indicator", body.transform);
+                indicator.AddComponent<AudioSource>();
+                indicator.AddComponent<Animator>();
+                indicator.AddComponent<Aware_Indicator>();
                 robot.HeadTrembling = body.AddComponent<AudioSource>();
                 robot.Running = body.AddComponent<AudioSource>();
                 robot.FlegmBalls = new[] { Scenes.Make("Ball", body.transform).transform };
@@ -43,6 +49,9 @@ public class CreatureTests
             NavMeshAgent agent = robot.GetComponent<NavMeshAgent>();
             play.Host.Run(1.1f);
             Assert.NotEqual(RobotAt, agent.destination);
+            Flegma_Controller.instance.AddFlegm(1f);
+            play.Host.Frame();
+            Assert.Equal(AI_State.AWARE, robot.Current_State);
 
             GameData_Saver.Instance.LocalProgressData.Robot_Flegm = 9f;
             play.Host.Run(1.05f);
