@@ -49,6 +49,11 @@ public class AmbientTests
             Assert.True(((Vector4)block.values["_MainTex_ST"]).w < -4f);
             scroll.Speed = 0f;
             play.Host.Frame();
+            scroll.GetComponent<Renderer>().GetPropertyBlock(block);
+            Vector4 paused = (Vector4)block.values["_MainTex_ST"];
+            play.Host.Run(0.1f);
+            scroll.GetComponent<Renderer>().GetPropertyBlock(block);
+            Assert.Equal(paused, block.values["_MainTex_ST"]);
             glow.GetComponent<Renderer>().GetPropertyBlock(block);
             Assert.Equal(Color.red * 2f, block.values["_EmissionColor"]);
             glow.OnUpdate = true;
