@@ -421,9 +421,4 @@ namespace UnityEngine
             set { this.value = Mathf.Clamp01(value); }
         }
     }
-
-    /// <summary>Only named by a script's using static; nothing of it is used.</summary>
-    public sealed class GraphicsBuffer
-    {
-    }
 }
