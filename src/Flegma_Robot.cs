@@ -113,7 +113,7 @@ public class Flegma_Robot : AI
         ExplosionsAmount--;
         // Each blast grows one random ball by 0.3 on every axis; an empty FlegmBalls array throws
         // here.
-        FlegmBalls[Random.Range(0,FlegmBalls.Length)].localScale += new Vector3(0.3f, 0.3f, 0.3f); ;
+        FlegmBalls[Random.Range(0,FlegmBalls.Length)].localScale += new Vector3(0.3f, 0.3f, 0.3f);
         if (ExplosionsAmount==0)
         {
             HeadTrembling.Stop();

@@ -49,6 +49,6 @@ public class Input_Determinant : MonoBehaviour
     }
     public static bool CheckJoystick()
     {
-        return Input.GetJoystickNames().Length > 0 ? true : false;
+        return Input.GetJoystickNames().Length > 0;
     }
 }

@@ -13,7 +13,7 @@ public class Lootable_Object : Activatable_Object
 
     void Start()
     {
-        Data_PersistenceChecker.PrefsSaver += new Data_PersistenceChecker.PrefsDelegate(SavePrefs);
+        Data_PersistenceChecker.PrefsSaver += SavePrefs;
         // A saved 1 disables the trigger collider and flare so it cannot be looted again, and is
         // saved again as 1. LootInside is not touched here.
         if (PlayerPrefs.HasKey(ID))
@@ -50,8 +50,7 @@ public class Lootable_Object : Activatable_Object
 
     private void OnDisable()
     {
-        // Mirrors the subscription in Start. A new delegate for the same method removes the
-        // matching one.
-        Data_PersistenceChecker.PrefsSaver -= new Data_PersistenceChecker.PrefsDelegate(SavePrefs);
+        // Mirrors the subscription in Start.
+        Data_PersistenceChecker.PrefsSaver -= SavePrefs;
     }
 }

@@ -47,10 +47,10 @@ public class MainMenuMaster : MonoBehaviour {
         if (SceneManager.GetActiveScene().name == "Main_Menu")
         {
             //Настраивает громкость супермикшера согласно сохранению
-            Main_mixer.SetFloat("Music", (float)PlayerPrefs.GetInt("MusicVolume"));
+            Main_mixer.SetFloat("Music", PlayerPrefs.GetInt("MusicVolume"));
             // PlayerPrefs.GetInt returns 0 for a missing key, so a first launch sends 0 to both
             // mixer parameters.
-            Main_mixer.SetFloat("FX", (float)PlayerPrefs.GetInt("FXVolume"));
+            Main_mixer.SetFloat("FX", PlayerPrefs.GetInt("FXVolume"));
 
             // A saved location of "Intro" is treated as having no game to continue, and defaults
             // are applied instead.

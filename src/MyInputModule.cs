@@ -19,7 +19,7 @@ public class MyInputModule : BaseInputModule
           } 
           else
           { 
-              ExecuteEvents.ExecuteHierarchy(m_TargetObject, new BaseEventData(base.eventSystem), ExecuteEvents.moveHandler); 
+              ExecuteEvents.ExecuteHierarchy(m_TargetObject, new BaseEventData(eventSystem), ExecuteEvents.moveHandler); 
           }
      }
 }

@@ -18,7 +18,7 @@ public class Objects_Database : MonoBehaviour
     private void Awake()
     {
         // Делаем его синглтоном
-        if (Instance != default(Objects_Database))
+        if (Instance != null)
         {
             // A duplicate about to go checks none of its items.
             Destroy(gameObject);

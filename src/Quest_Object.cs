@@ -68,7 +68,7 @@ public class Quest_Object : Activatable_Quest_Object
             Req_Canvas_Obj = GetComponentInChildren<Req_ObjectsCanvas>();
         }
 
-        Data_PersistenceChecker.PrefsSaver += new Data_PersistenceChecker.PrefsDelegate(SavePrefs);
+        Data_PersistenceChecker.PrefsSaver += SavePrefs;
         Started = true;
         Invoke("TimeToCheckClosed", 3f);
     }
@@ -80,7 +80,7 @@ public class Quest_Object : Activatable_Quest_Object
     {
         if (Started)
         {
-            Data_PersistenceChecker.PrefsSaver += new Data_PersistenceChecker.PrefsDelegate(SavePrefs);
+            Data_PersistenceChecker.PrefsSaver += SavePrefs;
         }
     }
 
@@ -368,7 +368,7 @@ public class Quest_Object : Activatable_Quest_Object
 
     private void OnDisable()
     {
-        Data_PersistenceChecker.PrefsSaver -= new Data_PersistenceChecker.PrefsDelegate(SavePrefs);
+        Data_PersistenceChecker.PrefsSaver -= SavePrefs;
     }
 
 

@@ -217,7 +217,7 @@ public class Robot_Code : MonoBehaviour
         // Index 1 is expected to be the first limb rigidbody; its pose is reset to -90 on X at the
         // origin so the model lines up after a ragdoll.
         GetComponentsInChildren<Rigidbody>()[1].transform.localEulerAngles = new Vector3(-90, 0, 0);
-        GetComponentsInChildren<Rigidbody>()[1].transform.localPosition = new Vector3(0, 0, 0);
+        GetComponentsInChildren<Rigidbody>()[1].transform.localPosition = Vector3.zero;
 
         GetComponent<Rigidbody>().isKinematic = false;
         GetComponent<CapsuleCollider>().enabled = true;
