@@ -12,19 +12,17 @@ public class Door_Event : EventTrigger
     /// </summary>
     public bool OneOfCharges()
     {
-        bool a = false;
         if (ElectroSource.Length > 0)
         {
-            foreach (Electro_Aggregator b in ElectroSource)
+            foreach (Electro_Aggregator Source in ElectroSource)
             {
-                if (b.Charged)
+                if (Source.Charged)
                 {
-                    a = true;
-                    return a;
+                    return true;
                 }
             }
         }
-        return a;
+        return false;
     }
 
     // Start is called before the first frame update

@@ -35,8 +35,8 @@ public class Flegma_Controller : MonoBehaviour
     {
         if (CanAddFlegm)
         {
-            int i = UnityEngine.Random.Range( 0, 10);
-            if (i <= GameData_Saver.Instance.ClothLevel())
+            int Choice = UnityEngine.Random.Range( 0, 10);
+            if (Choice <= GameData_Saver.Instance.ClothLevel())
                 return;
 
             if (UnityEngine.Random.Range( 0, 2) == 1)
@@ -52,14 +52,14 @@ public class Flegma_Controller : MonoBehaviour
             StartCoroutine(CanAddFlegmAgain());
             if (GameData_Saver.Instance.LocalProgressData.Robot_Flegm < 10)
             {
-                for (int i2 = 0; i2 < ListOfFlegm.Count; i2++)
+                for (int i = 0; i < ListOfFlegm.Count; i++)
                 {
-                    if (!ListOfFlegm[i2].activeInHierarchy)
+                    if (!ListOfFlegm[i].activeInHierarchy)
                     {
                         // Contamination and active blobs go up by one together, so MinusFlegm can
                         // take back one of each.
                         GameData_Saver.Instance.LocalProgressData.Robot_Flegm++;
-                    ListOfFlegm[i2].SetActive(true);
+                    ListOfFlegm[i].SetActive(true);
                     Camera_Follow.Glitch();
                     StartCoroutine(DiactivateGlitch());
                     DetermineRobot_Condition();
@@ -121,12 +121,12 @@ public class Flegma_Controller : MonoBehaviour
         {
             Camera_Follow.NoGlitch();
     
-            foreach (GameObject i in ListOfFlegm)
+            foreach (GameObject FlegmObject in ListOfFlegm)
         {
-            if (i.activeInHierarchy)
+            if (FlegmObject.activeInHierarchy)
             {
                     GameData_Saver.Instance.LocalProgressData.Robot_Flegm--;
-                    i.gameObject.SetActive(false);
+                    FlegmObject.SetActive(false);
                 DetermineRobot_Condition();
 
                 break;

@@ -128,8 +128,8 @@ public class GameData_Saver : MonoBehaviour
         string path = Path.Combine(Application.persistentDataPath, "MechanismProgressJSON");
         if (File.Exists(path))
         {
-            string dataasjSON = File.ReadAllText(path);
-            LocalProgressData = JsonUtility.FromJson<Progress>(dataasjSON);
+            string progressJSON = File.ReadAllText(path);
+            LocalProgressData = JsonUtility.FromJson<Progress>(progressJSON);
             SynchronizeData();
           
           
@@ -146,9 +146,9 @@ public class GameData_Saver : MonoBehaviour
     public void Save()
     {
         
-            string drivertoJSON = JsonUtility.ToJson(LocalProgressData);
+            string progressJSON = JsonUtility.ToJson(LocalProgressData);
             string path = Path.Combine(Application.persistentDataPath, "MechanismProgressJSON");
-            File.WriteAllText(path, drivertoJSON);
+            File.WriteAllText(path, progressJSON);
       
         
     }
@@ -165,9 +165,9 @@ public class GameData_Saver : MonoBehaviour
             Objects_Database.Instance.DestroyThisBase();
         }
         Data_PersistenceChecker.instance.SpawnBase();
-        string drivertoJSON = JsonUtility.ToJson(DefaultProgressData);
+        string progressJSON = JsonUtility.ToJson(DefaultProgressData);
         string path = Path.Combine(Application.persistentDataPath, "MechanismProgressJSON");
-        File.WriteAllText(path, drivertoJSON);
+        File.WriteAllText(path, progressJSON);
 
 
         // The Load called here is followed by a second Load when SaveDefault was reached from

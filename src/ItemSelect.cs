@@ -19,12 +19,12 @@ public class ItemSelect : MonoBehaviour, ISelectHandler
 
         // Only the first character after "Item " is read. Its char code minus 48 gives the digit,
         // so '2' becomes 2.
-        int ObjectName = gameObject.name.Replace("Item ", string.Empty)[0];
-        print(ObjectName);
+        int DigitCode = gameObject.name.Replace("Item ", string.Empty)[0];
+        print(DigitCode);
 
 
 
         // Example: item 2 of 10 options sets the scrollbar to 1 - 0.2 = 0.8.
-        itemScrollbar.value = 1f - ((ObjectName - 48) / ListCount);
+        itemScrollbar.value = 1f - ((DigitCode - 48) / ListCount);
     }
 }

@@ -259,14 +259,14 @@ public class MainMenuMaster : MonoBehaviour {
         string Language = PlayerPrefs.GetString("localization");
         int SSAO = PlayerPrefs.GetInt("SSAO");
         int Motion = PlayerPrefs.GetInt("MotionBlur");
-        int Volume = PlayerPrefs.GetInt("VolumetricLight");
+        int VolumetricLight = PlayerPrefs.GetInt("VolumetricLight");
         int DOF = PlayerPrefs.GetInt("DOF");
         GameData_Saver.Instance.SaveDefault();
         PlayerPrefs.SetInt("UnityGraphicsQuality", GraphicsLevel);
         PlayerPrefs.SetString("localization", Language);
         PlayerPrefs.SetInt("SSAO", SSAO);
         PlayerPrefs.SetInt("MotionBlur", Motion);
-        PlayerPrefs.SetInt("VolumetricLight", Volume);
+        PlayerPrefs.SetInt("VolumetricLight", VolumetricLight);
         PlayerPrefs.SetInt("DOF", DOF);
         PlayerPrefs.SetFloat("CamSpeed", CamSpeedValue);
         PlayerPrefs.SetInt("Invert", Invertvalue);

@@ -97,14 +97,14 @@ public class Player_Movement : Robot_Code
     }
 
     MeshRenderer[] AllChildRenderes;
-    bool Renddd;
+    bool RenderersEnabled;
     /// <summary>
-    /// Toggles every child MeshRenderer on each call; Renddd starts false, so the first call turns
+    /// Toggles every child MeshRenderer on each call; RenderersEnabled starts false, so the first call turns
     /// renderers on rather than off.
     /// </summary>
     public void DisableRenderer()
     {
-        if (Renddd)
+        if (RenderersEnabled)
         {
             foreach (Renderer Rend in AllChildRenderes)
             {
@@ -112,7 +112,7 @@ public class Player_Movement : Robot_Code
 
                 Rend.enabled = false;
             }
-            Renddd = false;
+            RenderersEnabled = false;
         }
         else
         {
@@ -122,7 +122,7 @@ public class Player_Movement : Robot_Code
 
                 Rend.enabled = true;
             }
-            Renddd = true;
+            RenderersEnabled = true;
         }
     }
 

@@ -71,10 +71,10 @@ public class Safe : Activatable_Object
     {
         // Moves the prize into the safe only if it is not already placed in a spot, so a placed
         // item stays put.
-        GameObject o=GameObject.Find(NameOfAnObjectInside);
-        if (o != null)
+        GameObject InsideObject=GameObject.Find(NameOfAnObjectInside);
+        if (InsideObject != null)
         {
-            if (o.GetComponent<CommonObject>() != null)
+            if (InsideObject.GetComponent<CommonObject>() != null)
             {
                 if (GameObject.Find(NameOfAnObjectInside).GetComponent<CommonObject>().PlacedInSpot == false) GameObject.Find(NameOfAnObjectInside).transform.position = TargetInside.transform.position;
             }

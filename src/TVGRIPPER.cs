@@ -59,9 +59,9 @@ public class TVGRIPPER : MonoBehaviour
     {
         TvLight.intensity = 2;
         ASources[1].Stop();
-        int pre = Random.Range(0, AllChannels.Count);
-        AllChannels[pre].gameObject.SetActive(true);
-        if (AllChannels[pre].name == "Razor")
+        int ChannelIndex = Random.Range(0, AllChannels.Count);
+        AllChannels[ChannelIndex].gameObject.SetActive(true);
+        if (AllChannels[ChannelIndex].name == "Razor")
         {
             CanBeHitted = true;
         }

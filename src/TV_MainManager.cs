@@ -34,9 +34,9 @@ public class TV_MainManager : MonoBehaviour
     /// </summary>
     public void DisableAllTvGuys()
     {
-        foreach(GameObject i in TvGuys)
+        foreach(GameObject TvGuy in TvGuys)
         {
-            i.gameObject.SetActive(false); 
+            TvGuy.SetActive(false); 
         }
     }
 

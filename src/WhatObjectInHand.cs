@@ -40,12 +40,12 @@ public class WhatObjectInHand : MonoBehaviour
         if (Player_Movement.instance.L_Hand_Filled)
         {
             // The held item is expected as child 1 of the holder and must carry a CommonObject.
-            Sprite Stest = ReturnCorrespondingImage(Player_Movement.instance.HandHolderLeft.GetChild(1).GetComponent<CommonObject>().ID);
-            if (Stest != null)
+            Sprite HandSprite = ReturnCorrespondingImage(Player_Movement.instance.HandHolderLeft.GetChild(1).GetComponent<CommonObject>().ID);
+            if (HandSprite != null)
             {
 
                 
-                LR_Images[0].sprite = Stest;
+                LR_Images[0].sprite = HandSprite;
                 // The white tint keeps the sprite's own colours. Alpha 150 of 255 is about 59%
                 // opacity.
                 LR_Images[0].color = new Color32(255, 255, 255, 150);
@@ -60,10 +60,10 @@ public class WhatObjectInHand : MonoBehaviour
 
         if (Player_Movement.instance.R_Hand_Filled)
         {
-            Sprite Stest = ReturnCorrespondingImage(Player_Movement.instance.HandHolderRight.GetChild(1).GetComponent<CommonObject>().ID);
-            if (Stest != null)
+            Sprite HandSprite = ReturnCorrespondingImage(Player_Movement.instance.HandHolderRight.GetChild(1).GetComponent<CommonObject>().ID);
+            if (HandSprite != null)
             {
-                LR_Images[1].sprite = Stest;
+                LR_Images[1].sprite = HandSprite;
                 LR_Images[1].color = new Color32(255, 255, 255, 150);
             }
             else

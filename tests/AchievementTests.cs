@@ -2,7 +2,7 @@ using Steamworks;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 17: achievements reach Steam.</summary>
+/// <summary>Achievements reach Steam.</summary>
 public class AchievementTests
 {
     [Fact]

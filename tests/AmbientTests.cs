@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using Xunit;
 
-/// <summary>Job 21: ambient effects change what their code says over time or on their trigger.</summary>
+/// <summary>Ambient effects change what their code says over time or on their trigger.</summary>
 public class AmbientTests
 {
     static float Value(Component c, string property)

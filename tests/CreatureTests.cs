@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
 
-/// <summary>Job 14: the flegma robots, the spider and the flegma bosses.</summary>
+/// <summary>The flegma robots, the spider and the flegma bosses.</summary>
 public class CreatureTests
 {
     static Vector3 RobotAt { get { return Play.Robot.transform.position; } }

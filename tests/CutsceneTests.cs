@@ -3,7 +3,7 @@ using UnityEngine.Playables;
 using UnityEngine.Timeline;
 using Xunit;
 
-/// <summary>Job 19: cutscenes.</summary>
+/// <summary>Cutscenes.</summary>
 public class CutsceneTests
 {
     static PlayableDirector Cutscene(string name, double length, params BasicPlayableBehaviour[] clips)

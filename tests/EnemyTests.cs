@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
 
-/// <summary>Job 14: enemies.</summary>
+/// <summary>Enemies.</summary>
 public class EnemyTests
 {
     static AI Enemy(Vector3 position, float awareRadius)

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using UnityStandardAssets.Cameras;
 using Xunit;
 
-/// <summary>Job 12: flegm and death.</summary>
+/// <summary>Flegm and death.</summary>
 public class FlegmTests
 {
     static Player_Movement Robot { get { return Player_Movement.instance; } }

@@ -3,7 +3,7 @@ using Cinemachine.PostFX;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 20: HUD tips, panels and cameras.</summary>
+/// <summary>HUD tips, panels and cameras.</summary>
 public class HudTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
 
-/// <summary>Job 6: carrying items.</summary>
+/// <summary>Carrying items.</summary>
 public class ItemTests
 {
     static Player_Movement Robot { get { return Player_Movement.instance; } }

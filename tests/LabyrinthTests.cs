@@ -4,7 +4,7 @@ using UnityEngine.AI;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Job 15: TV creatures and the labyrinth.</summary>
+/// <summary>TV creatures and the labyrinth.</summary>
 public class LabyrinthTests
 {
     static string Scene { get { return SceneManager.GetActiveScene().name; } }

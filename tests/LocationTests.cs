@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Job 5: save booth and location change.</summary>
+/// <summary>Save booth and location change.</summary>
 public class LocationTests
 {
     static string Scene { get { return SceneManager.GetActiveScene().name; } }

@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 22: the selected menu item is scrolled into view; the input module sends moves.</summary>
+/// <summary>The selected menu item is scrolled into view; the input module sends moves.</summary>
 public class MenuNavigationTests
 {
     public class MoveCounter : MonoBehaviour, IMoveHandler

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Job 1: the main menu.</summary>
+/// <summary>The main menu.</summary>
 public class MenuTests
 {
     static string Scene { get { return SceneManager.GetActiveScene().name; } }

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 13: the robot's movement.</summary>
+/// <summary>The robot's movement.</summary>
 public class MovementTests
 {
     static Player_Movement Robot { get { return Player_Movement.instance; } }

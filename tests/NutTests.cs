@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 8: nuts.</summary>
+/// <summary>Nuts.</summary>
 public class NutTests
 {
     static GameObject Robot { get { return Player_Movement.instance.gameObject; } }

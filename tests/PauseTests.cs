@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityStandardAssets.Cameras;
 using Xunit;
 
-/// <summary>Job 2: the pause menu in a location.</summary>
+/// <summary>The pause menu in a location.</summary>
 public class PauseTests
 {
     [Fact]

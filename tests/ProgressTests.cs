@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 4: the progress file written on first launch, saved and read back on the next start.</summary>
+/// <summary>The progress file written on first launch, saved and read back on the next start.</summary>
 public class ProgressTests
 {
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 7: quest places.</summary>
+/// <summary>Quest places.</summary>
 public class QuestTests
 {
     static Player_Movement Robot { get { return Player_Movement.instance; } }

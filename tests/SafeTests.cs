@@ -3,7 +3,7 @@ using Cinemachine;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 10: the safe.</summary>
+/// <summary>The safe.</summary>
 public class SafeTests
 {
     static Safe Build(Play play)

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Job 23: scene tools.</summary>
+/// <summary>Scene tools.</summary>
 public class SceneToolTests
 {
     static string Scene { get { return SceneManager.GetActiveScene().name; } }

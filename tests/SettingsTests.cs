@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityStandardAssets.Cameras;
 using Xunit;
 
-/// <summary>Job 3: the settings, in the menu and in a location.</summary>
+/// <summary>The settings, in the menu and in a location.</summary>
 public class SettingsTests
 {
     static T Control<T>(string name) where T : Component

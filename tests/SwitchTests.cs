@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
 
-/// <summary>Job 9: switches and machines.</summary>
+/// <summary>Switches and machines.</summary>
 public class SwitchTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 18: texts by key in the chosen language, pages, typing and closing.</summary>
+/// <summary>Texts by key in the chosen language, pages, typing and closing.</summary>
 public class TextTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using Cinemachine;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 11: upgrades, the ability and outfits.</summary>
+/// <summary>Upgrades, the ability and outfits.</summary>
 public class UpgradeTests
 {
     static Player_Movement Robot { get { return Player_Movement.instance; } }

@@ -5,7 +5,7 @@ using UnityEngine.Playables;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Job 16: the world condition, the horn puzzle and the endings.</summary>
+/// <summary>The world condition, the horn puzzle and the endings.</summary>
 public class WorldTests
 {
     static string Scene { get { return SceneManager.GetActiveScene().name; } }
