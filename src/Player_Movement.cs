@@ -99,8 +99,8 @@ public class Player_Movement : Robot_Code
     MeshRenderer[] AllChildRenderes;
     bool RenderersEnabled;
     /// <summary>
-    /// Toggles every child MeshRenderer on each call; RenderersEnabled starts false, so the first call turns
-    /// renderers on rather than off.
+    /// Toggles every child MeshRenderer on each call; RenderersEnabled starts false, so the first
+    /// call turns renderers on rather than off.
     /// </summary>
     public void DisableRenderer()
     {
